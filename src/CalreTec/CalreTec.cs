@@ -1,0 +1,688 @@
+using Uno;
+using Uno.Scenes;
+using Uno.Graphics;
+using Uno.Designer;
+
+namespace Lorsara.CalreTec
+{
+	public class CalreTec: Node
+	{
+		readonly GBuffer _gBuffer;
+		readonly AORenderer _ao;
+		readonly BilateralBlur _aoBlur;
+		EmissivePass _emissivePass;
+		readonly LightRenderer _lightRenderer;
+		readonly ShadowMapLightRenderer _shadowRenderer;
+		readonly EnvironmentLightRenderer _envRenderer;
+		readonly ResultBlitter _blitter;
+
+		readonly Frustum _cam;
+
+		public CalreTec ()
+		{
+			_ao = new AORenderer ();
+			_aoBlur = new BilateralBlur ();
+			_emissivePass = new EmissivePass ();
+			_gBuffer = new GBuffer ();
+			_lightRenderer = new LightRenderer (_gBuffer);
+			_shadowRenderer = new ShadowMapLightRenderer (_gBuffer, DrawScene);
+			_envRenderer = new EnvironmentLightRenderer (_gBuffer);
+			_blitter = new ResultBlitter (_gBuffer);
+
+			Enabled = true;
+
+			AOEnabled = true;
+			AOMultiplier = 5f;
+			AOExponent = 2f;
+			AORadius = 10f;
+			AOBias = 0.001f;
+			AOEps = 10f;
+
+			BBEnabled = true;
+			BBNormalEffect = 30f;
+			BBDepthEffect = 1f;
+
+			AOMaxScreenRadius = 0.24f;
+
+			DOFPasses = 5;
+
+			Supersampling = true;
+
+			DOFFocusRange = 500f;
+
+			LEnabled = true;
+			LShadows = true;
+
+			_cam = new Frustum (1f, 1f, 1f, 1000000f);
+			var e = new Entity ();
+			e.Components.Add (new Transform ());
+			e.Components.Add (_cam);
+
+			init_DrawCalls ();
+		}
+
+		/*
+     Usage.
+
+     Put a CalreTec above some solid entities. For example:
+
+        <Scene.Children>
+          <CalreTec />
+          <Entity Transform.Position="0,2,8">
+            <Grid Height="512" Width="512" Divisions="17,17" />
+          </Entity>
+
+          <Entity Transform.AbsolutePosition="10,20,6">
+            <Sphere Radius="3" />
+            <PointLight Color="100,200,0" MaxRange="100" />
+          </Entity>
+
+          <Entity Transform.AbsolutePosition="-10,20,6">
+            <Sphere Radius="3" />
+            <PointLight Color="0,200,100" MaxRange="100" />
+          </Entity>
+
+          <Entity Transform.AbsolutePosition="12,10,-6">
+            <Rectangle Size="7,7" />
+            <GlossyMaterial Color="1" Specular="1" SpecularExponent="20"/>
+          </Entity>
+
+          <Entity Transform.AbsolutePosition="0,16,18">
+            <Rectangle Size="10,10" />
+            <EmissiveMaterial Color="8" Shading="flat" />
+          </Entity>
+        </Scene.Children>
+
+     Other stuff is optional, see the properties below.
+     */
+
+		public bool Enabled { get; set; }
+
+		// props
+
+		[Group ("Environment")]
+		[DesignerName ("Ambient Color")]
+		[Color]
+		public Float3 AOColor {
+			get { return _ao.Color; }
+			set { _ao.Color = value; }
+		}
+
+		[Group ("Direct lights")]
+		[DesignerName ("Enabled")]
+		bool _LEnabled;
+
+		public bool LEnabled {
+			get { return _LEnabled; }
+			set { _LEnabled = value; }
+		}
+
+		[Group ("Direct lights")]
+		[DesignerName ("Cast shadows")]
+		bool _LShadows;
+
+		public bool LShadows {
+			get { return _LShadows; }
+			set { _LShadows = value; }
+		}
+
+		[Group("Ambient occlusion")]
+		[DesignerName ("Enabled")]
+		bool _AOEnabled;
+		public bool AOEnabled
+		{
+			get { return _AOEnabled; }
+			set { _AOEnabled = value; }
+		}
+
+		[Group("Ambient occlusion")]
+		[DesignerName ("Darkness")]
+		[Range(0f, 10f)]
+		public float AOMultiplier
+		{
+			set { _ao.Multiplier = value; }
+		}
+
+		[Group("Ambient occlusion")]
+		[DesignerName ("Contrast")]
+		[Range(0f, 20f)]
+		public float AOExponent
+		{
+			set { _ao.Exponent = value; }
+		}
+
+		[Group("Ambient occlusion")]
+		[DesignerName ("Radius")]
+		[Range(0f, 20f)]
+		public float AORadius
+		{
+			set { _ao.Radius = value; }
+		}
+
+		[Group("Ambient occlusion (tweaking)")]
+		[DesignerName ("Hide tesselation")]
+		[Range(0f, 0.1f)]
+		public float AOBias
+		{
+			set { _ao.Bias = value; }
+		}
+
+		[Group("Ambient occlusion (tweaking)")]
+		[DesignerName ("Scary epsilon")]
+		[Range(0f, 100f)]
+		public float AOEps
+		{
+			set { _ao.Eps = value; }
+		}
+
+		[Group ("Ambient occlusion (bilateral blur)")]
+		[DesignerName ("Enabled")]
+		bool _BBEnabled;
+
+		public bool BBEnabled {
+			get { return _BBEnabled; }
+			set { _BBEnabled = value; }
+		}
+
+		[Group ("Ambient occlusion (bilateral blur)")]
+		[DesignerName ("Normal discr.")]
+		[Range(0f, 30f)]
+		public float BBNormalEffect
+		{
+			set { _aoBlur.NormalEffect = value; }
+		}
+
+		[Group ("Ambient occlusion (bilateral blur)")]
+		[DesignerName ("Depth discr.")]
+		[Range(0f, 3f)]
+		public float BBDepthEffect
+		{
+			set { _aoBlur.DepthEffect = value; }
+		}
+
+		[Group("Performance")]
+		[DesignerName ("Max AO radius")]
+		[Range(0f, 2f)]
+		public float AOMaxScreenRadius
+		{
+			set { _ao.MaxScreenRadius = value; }
+		}
+
+		[Group ("Performance")]
+		[DesignerName ("Blur passes")]
+		[Range (0f, 10f)]
+		int _DOFPasses;
+		public int DOFPasses {
+			get { return _DOFPasses; }
+			set { _DOFPasses = value; }
+		}
+
+		[Group ("Performance")]
+		[Hide]
+		bool _Supersampling;
+
+		public bool Supersampling {
+			set { _Supersampling = value; }
+		}
+
+		[Group ("Hipster mode")]
+		[DesignerName ("Enabled")]
+		public bool CCEnabled {
+			set { _blitter.ColorRampEnabled = value; }
+		}
+
+		[Group ("Lens artifact simulation")]
+		[DesignerName ("Enabled")]
+		bool _DOFEnabled;
+
+		public bool DOFEnabled {
+			get { return _DOFEnabled; }
+			set { _DOFEnabled = value; }
+		}
+
+		[Group ("Lens artifact simulation")]
+		[DesignerName ("Focus range")]
+		[Range (0.0f, 1000.0f)]
+		public float DOFFocusRange
+		{
+			set { _blitter.FocusRange = value; }
+		}
+
+		[Group ("Lens artifact simulation")]
+		[DesignerName ("Focus offset")]
+		[Range (-100f, 100f)]
+		float _DOFFocusOffset;
+
+		public float DOFFocusOffset
+		{
+			get { return _DOFFocusOffset; }
+		}
+
+		[Group ("Lens artifact simulation")]
+		[DesignerName ("Focus entity")]
+		Entity _Focus;
+
+		public Entity Focus
+		{
+			get { return _Focus; }
+		}
+
+		[Group ("Intensity perception enhancement")]
+		[DesignerName ("Enabled")]
+		bool _GEnabled;
+
+		public bool GEnabled {
+			get { return _GEnabled; }
+			set { _GEnabled = value; }
+		}
+
+		protected override void OnDraw ()
+		{
+			var s = this;
+
+			if (s.Enabled && Context.Pass as DepthPass == null) {
+				if (Context.Camera == null) {
+					return;
+				}
+
+				var fb = FramebufferPool.Lock (Format.RGBA8888, false);
+				Context.PushRenderTarget (fb, true);
+				Context.Clear (new Float4 (0f, 0f, 0f, 1f), 1f);
+				Context.PopRenderTarget ();
+
+				var fb2 = FramebufferPool.Lock (Format.RGBA8888, false);
+				Context.PushRenderTarget (fb2, true);
+				Context.Clear (new Float4 (0f, 0f, 0f, 1f), 1f);
+				Context.PopRenderTarget ();
+
+				_gBuffer.DiffuseShininess.Begin ();
+				s.DrawScene ();
+				_gBuffer.DiffuseShininess.End ();
+
+				_gBuffer.NormalDepth.Begin ();
+				s.DrawScene ();
+				_gBuffer.NormalDepth.End ();
+
+				Context.PushRenderTarget (fb, true);
+				Context.Clear (new Float4 (s.AOColor, 1f), 1f);
+
+				if (s.AOEnabled)
+					_ao.Draw (_gBuffer);
+
+				if (s.BBEnabled) {
+					Context.PushRenderTarget (fb2, true);
+					_aoBlur.Direction = new Float2 (1f, 0f);
+					_aoBlur.Draw (_gBuffer, fb.ColorBuffer);
+					Context.PopRenderTarget ();
+					_aoBlur.Direction = new Float2 (0f, 1f);
+					_aoBlur.Draw (_gBuffer, fb2.ColorBuffer);
+				}
+
+				s.MultiplyDiffuse ();
+				s.RenderLights ();
+				s.RenderEmissive (_gBuffer.DiffuseShininess.Framebuffer);
+
+				Context.PopRenderTarget ();
+
+				int w = fb.Size.X, h = fb.Size.Y;
+
+				var fb4 = FramebufferPool.Lock (w, h, Format.RGBA8888, false);
+				var fb7 = FramebufferPool.Lock (w, h, Format.RGBA8888, false);
+				if (s.DOFEnabled) {
+					Context.PushRenderTarget (fb4, true);
+				}
+
+				Context.Clear (new Float4 (0f, 0f, 0f, 1f), 1f);
+
+				_blitter.FocusDepth =
+                      s.Focus != null && s.Focus.Transform != null
+				    ? Vector.Length (Context.Camera.Transform.AbsolutePosition - s.Focus.Transform.AbsolutePosition) + s.DOFFocusOffset
+				    : s.DOFFocusOffset;
+
+				_blitter.Draw (fb.ColorBuffer, s.DOFEnabled);
+
+				if (s.DOFEnabled) {
+					Context.PopRenderTarget ();
+				}
+
+				if (s.DOFEnabled) {
+					var fb5 = fb4;
+					var fb6 = fb7;
+
+					for (int i = 0; i < s.DOFPasses; ++i) {
+						Context.PushRenderTarget (fb6, true);
+						Context.Clear (Application.Current.ClearColor, 1f);
+						s.DirectionalBlur (fb5.ColorBuffer, new Float2 (1f, 0f));
+						Context.PopRenderTarget ();
+
+						var fbSwap2 = fb5;
+						fb5 = fb6;
+						fb6 = fbSwap2;
+
+						Context.PushRenderTarget (fb6, true);
+						Context.Clear (Application.Current.ClearColor, 1f);
+						s.DirectionalBlur (fb5.ColorBuffer, new Float2 (0f, 1f));
+						Context.PopRenderTarget ();
+
+						var fbSwap = fb5;
+						fb5 = fb6;
+						fb6 = fbSwap;
+					}
+
+					s.Blit (fb5.ColorBuffer, false);
+
+				}
+
+				FramebufferPool.Release (fb4);
+				FramebufferPool.Release (fb7);
+				FramebufferPool.Release (fb);
+				FramebufferPool.Release (fb2);
+
+				_gBuffer.DiffuseShininess.EndFrame ();
+				_gBuffer.NormalDepth.EndFrame ();
+			} else {
+				base.OnDraw ();
+			}
+		}
+
+		void RenderEmissive (Framebuffer fb)
+		{
+			var s = this;
+
+			if (!s.GEnabled)
+				return;
+
+			Context.PushRenderTarget (fb, true);
+			s.ClearColor ();
+			Context.PushPass (_emissivePass);
+			s.DrawScene ();
+			Context.PopPass ();
+
+			var fb2 = FramebufferPool.Lock (Context.RenderTarget.Size / 2, Format.RGBA8888, true);
+			var fb3 = FramebufferPool.Lock (Context.RenderTarget.Size / 4, Format.RGBA8888, true);
+			var fb4 = FramebufferPool.Lock (Context.RenderTarget.Size / 8, Format.RGBA8888, true);
+				
+			Context.PushRenderTarget (fb2, true);
+			Context.Clear (new Float4 (0f), 1f);
+			s.BlitBlur (fb.ColorBuffer);
+
+			Context.PushRenderTarget (fb3, true);
+			Context.Clear (new Float4 (0f), 1f);
+			s.BlitBlur (fb2.ColorBuffer);
+
+			Context.PushRenderTarget (fb4, true);
+			Context.Clear (new Float4 (0f), 1f);
+			s.BlitBlur (fb3.ColorBuffer);
+
+			Context.PopRenderTarget ();
+			Context.PopRenderTarget ();
+			Context.PopRenderTarget ();
+			Context.PopRenderTarget ();
+			s.BlitBlend (fb.ColorBuffer, 0.1f);
+			s.BlitBlend (fb2.ColorBuffer, 0.3f);
+			s.BlitBlend (fb3.ColorBuffer, 0.4f);
+			s.BlitBlend (fb4.ColorBuffer, 0.5f);
+
+			FramebufferPool.Release (fb3);
+			FramebufferPool.Release (fb2);
+			FramebufferPool.Release (fb4);
+		}
+
+		void RenderLights ()
+		{
+			var s = this;
+
+			if (!s.LEnabled)
+				return;
+
+			if (Context.Camera == null)
+				throw new System.Exception ("No camera set");
+
+			_cam.Aspect = Context.Camera.Frustum.Aspect;
+			_cam.UseContextAspect = Context.Camera.Frustum.UseContextAspect;
+			_cam.FovDegrees = Context.Camera.Frustum.FovDegrees;
+			_cam.Entity.Transform.AbsolutePosition = Context.Camera.FindTransform ().AbsolutePosition;
+			_cam.Entity.Transform.AbsoluteRotationQuaternion = Context.Camera.FindTransform ().AbsoluteRotationQuaternion;
+			Context.PushCamera (_cam.Entity);
+
+			this.TraverseType<Entity> (VisitEntity);
+
+			Context.PopCamera ();
+		}
+
+		void VisitEntity (Entity entity)
+		{
+			entity.Components.Each<Light> (VisitLight);
+		}
+
+		void VisitLight (Light light)
+		{
+			var s = this;
+
+			if (s.LShadows) {
+				_lightRenderer.DrawShadows = false;
+				light.Accept (_lightRenderer);
+				light.Accept (_shadowRenderer);
+			} else {
+				_lightRenderer.DrawShadows = true;
+				light.Accept (_lightRenderer);
+			}
+
+			light.Accept (_envRenderer);
+		}
+
+		#region "ClearColor"
+
+		void ClearColor ()
+		{
+			_draw_47583a2b.DepthTestEnabled = false;
+			_draw_47583a2b.WriteDepth = false;
+			_draw_47583a2b.LineWidth = 1.0f;
+			_draw_47583a2b.Use ();
+			_draw_47583a2b.Attrib (0, VertexAttributeType.Float2, ClearColor_VertexData_47583a2b_2_5_3, 8, 0);
+			_draw_47583a2b.Draw (6, IndexType.UShort, ClearColor_VertexData_47583a2b_2_5_2);
+		}
+
+
+		#endregion
+		void DrawScene ()
+		{
+			if (Context.Camera == null) {
+				return;
+			}
+
+			base.OnDraw ();
+			Context.Flush ();
+		}
+
+
+		#region "MultiplyDiffuse"
+		void MultiplyDiffuse ()
+		{
+
+			_draw_2d074001.BlendEnabled = true;
+			_draw_2d074001.BlendSrcRgb = BlendOperand.DstColor;
+			_draw_2d074001.BlendSrcAlpha = BlendOperand.DstColor;
+			_draw_2d074001.BlendDstRgb = BlendOperand.Zero;
+			_draw_2d074001.BlendDstAlpha = BlendOperand.Zero;
+			_draw_2d074001.DepthTestEnabled = false;
+			_draw_2d074001.LineWidth = 1.0f;
+			_draw_2d074001.Use ();
+			_draw_2d074001.Attrib (0, VertexAttributeType.Float2, MultiplyDiffuse_VertexData_2d074001_2_5_3, 8, 0);
+			_draw_2d074001.Sampler (1, _gBuffer.DiffuseShininess.Texture);
+			_draw_2d074001.Draw (6, IndexType.UShort, MultiplyDiffuse_VertexData_2d074001_2_5_2);
+		}
+
+
+		#endregion
+
+		#region "BlitBlur"
+		void BlitBlur (Texture2D texture)
+		{
+
+			var t = 1.5f;
+
+			_draw_995fbf78.WriteAlpha = false;
+			_draw_995fbf78.LineWidth = 1.0f;
+			_draw_995fbf78.Use ();
+			_draw_995fbf78.Attrib (0, VertexAttributeType.Float2, BlitBlur_VertexData_995fbf78_2_5_3, 8, 0);
+			_draw_995fbf78.Uniform (1, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, 1));
+			_draw_995fbf78.Uniform (2, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, 1));
+			_draw_995fbf78.Uniform (3, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, -1));
+			_draw_995fbf78.Uniform (4, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, -1));
+			_draw_995fbf78.Sampler (5, texture, SamplerState.LinearClamp);
+			_draw_995fbf78.Draw (6, IndexType.UShort, BlitBlur_VertexData_995fbf78_2_5_2);
+		}
+
+
+		#endregion
+
+		#region "BlitBlend"
+		void BlitBlend (Texture2D texture, float mul)
+		{
+
+			_draw_bbd1d40e.BlendEnabled = true;
+			_draw_bbd1d40e.BlendSrcRgb = BlendOperand.SrcColor;
+			_draw_bbd1d40e.BlendSrcAlpha = BlendOperand.SrcColor;
+			_draw_bbd1d40e.WriteAlpha = false;
+			_draw_bbd1d40e.LineWidth = 1.0f;
+			_draw_bbd1d40e.Use ();
+			_draw_bbd1d40e.Attrib (0, VertexAttributeType.Float2, BlitBlend_VertexData_bbd1d40e_2_5_3, 8, 0);
+			_draw_bbd1d40e.Uniform (1, mul);
+			_draw_bbd1d40e.Sampler (2, texture, SamplerState.LinearClamp);
+			_draw_bbd1d40e.Draw (6, IndexType.UShort, BlitBlend_VertexData_bbd1d40e_2_5_2);
+
+		}
+
+
+		#endregion
+
+		#region "Blit"
+		void Blit (Texture2D texture, bool writeAlpha)
+		{
+
+			_draw_16be9abb.WriteAlpha = writeAlpha;
+			_draw_16be9abb.LineWidth = 1.0f;
+			_draw_16be9abb.Use ();
+			_draw_16be9abb.Attrib (0, VertexAttributeType.Float2, Blit_VertexData_16be9abb_2_5_3, 8, 0);
+			_draw_16be9abb.Sampler (1, texture, SamplerState.LinearClamp);
+			_draw_16be9abb.Draw (6, IndexType.UShort, Blit_VertexData_16be9abb_2_5_2);
+		}
+
+
+		#endregion
+
+		#region "DirectionalBlur"
+		void DirectionalBlur (Texture2D tex, Float2 dir)
+		{
+
+			_draw_c8d8ab4d.DepthTestEnabled = false;
+			_draw_c8d8ab4d.WriteDepth = false;
+			_draw_c8d8ab4d.LineWidth = 1.0f;
+			_draw_c8d8ab4d.Use ();
+			_draw_c8d8ab4d.Attrib (0, VertexAttributeType.Float2, DirectionalBlur_VertexData_c8d8ab4d_2_5_3, 8, 0);
+			_draw_c8d8ab4d.Uniform (1, new Float2 (dir.X / tex.Size.X, dir.Y / tex.Size.Y));
+			_draw_c8d8ab4d.Sampler (2, tex);
+			_draw_c8d8ab4d.Draw (6, IndexType.UShort, DirectionalBlur_VertexData_c8d8ab4d_2_5_2);
+		}
+		#endregion
+		#region "ClearColor"
+		Uno.Graphics.IndexBuffer ClearColor_VertexData_47583a2b_2_5_2;
+		Uno.Graphics.VertexBuffer ClearColor_VertexData_47583a2b_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_47583a2b;
+
+		#endregion
+		#region "MultiplyDiffuse"
+		Uno.Graphics.IndexBuffer MultiplyDiffuse_VertexData_2d074001_2_5_2;
+		Uno.Graphics.VertexBuffer MultiplyDiffuse_VertexData_2d074001_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_2d074001;
+
+		#endregion
+		#region "BlitBlur"
+		Uno.Graphics.IndexBuffer BlitBlur_VertexData_995fbf78_2_5_2;
+		Uno.Graphics.VertexBuffer BlitBlur_VertexData_995fbf78_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_995fbf78;
+
+		#endregion
+		#region "BlitBlend"
+		Uno.Graphics.IndexBuffer BlitBlend_VertexData_bbd1d40e_2_5_2;
+		Uno.Graphics.VertexBuffer BlitBlend_VertexData_bbd1d40e_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_bbd1d40e;
+
+		#endregion
+		#region "Blit"
+		Uno.Graphics.IndexBuffer Blit_VertexData_16be9abb_2_5_2;
+		Uno.Graphics.VertexBuffer Blit_VertexData_16be9abb_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_16be9abb;
+
+		#endregion
+		#region "DirectionalBlur"
+		Uno.Graphics.IndexBuffer DirectionalBlur_VertexData_c8d8ab4d_2_5_2;
+		Uno.Graphics.VertexBuffer DirectionalBlur_VertexData_c8d8ab4d_2_5_3;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_c8d8ab4d;
+		#endregion
+
+		void init_DrawCalls ()
+		{
+			#region "ClearColor"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				ClearColor_VertexData_47583a2b_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				ClearColor_VertexData_47583a2b_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_47583a2b = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (65));
+			}
+
+			#endregion
+			#region "MultiplyDiffuse"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				MultiplyDiffuse_VertexData_2d074001_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				MultiplyDiffuse_VertexData_2d074001_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_2d074001 = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (66));
+			}
+
+			#endregion
+			#region "BlitBlur"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				BlitBlur_VertexData_995fbf78_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				BlitBlur_VertexData_995fbf78_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_995fbf78 = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (67));
+			}
+
+			#endregion
+			#region "BlitBlend"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				BlitBlend_VertexData_bbd1d40e_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				BlitBlend_VertexData_bbd1d40e_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_bbd1d40e = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (68));
+			}
+
+			#endregion
+			#region "Blit"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				Blit_VertexData_16be9abb_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				Blit_VertexData_16be9abb_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_16be9abb = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (69));
+			}
+
+			#endregion
+			#region "DirectionalBlur"
+			{
+				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
+				var i = new ushort[] {0,1,2,2,3,0};
+				DirectionalBlur_VertexData_c8d8ab4d_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				DirectionalBlur_VertexData_c8d8ab4d_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_draw_c8d8ab4d = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (70));
+			}
+			#endregion
+		}
+	}
+}

@@ -1,0 +1,50 @@
+using Uno.Designer;
+using Uno.Drawing;
+using Uno.Graphics;
+using Uno;
+using Uno.Collections;
+using Uno.Diagnostics;
+
+namespace Lorsara.UIThemes.MobileBlue
+{
+	/**
+		Brush with a `Left` and a `Right` color, both white unless specified.
+		`Split` tells where in between the Left and Right the split between the colors is.
+	*/
+	public class GutterBrush : Brush
+	{
+
+		Float4 _left;
+		[Color]
+		public Float4 Left
+		{
+			get { return _left; }
+			set 
+			{
+				_left = value;
+				OnShadingChanged();
+			}
+		}
+	
+		Float4 _right;
+		[Color]
+		public Float4 Right
+		{
+			get { return _right; }
+			set 
+			{
+				_right = value;
+				OnShadingChanged();
+			}
+		}
+			
+		float _split;
+		public float Split { get { return _split; } }
+		
+		public GutterBrush()
+		{
+			_left = new Float4(1f);
+			_right = new Float4(1f);
+		}
+	}
+}

@@ -1,0 +1,15 @@
+using Uno.Scenes;
+
+namespace Uno.UI
+{
+	public class RequestBringIntoViewArgs : SceneEventArgs
+	{
+		Element _Element;
+		Element Element
+		{
+			set { _Element = value; }
+		}
+
+		public RequestBringIntoViewArgs(INode target, Element elm) : base(target) { Element = elm; }
+	}
+}

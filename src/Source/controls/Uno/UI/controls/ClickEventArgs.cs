@@ -1,0 +1,11 @@
+namespace Uno.UI {
+using Uno.Scenes;
+using Uno.UX;
+
+	public delegate void ClickEventHandler(object sender, ClickEventArgs args);
+
+	public class ClickEventArgs: SceneEventArgs {
+		public ClickEventArgs(INode target): base(target) {
+		}
+	}
+}

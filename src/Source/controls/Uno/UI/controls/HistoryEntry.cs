@@ -1,0 +1,16 @@
+namespace Uno.UI {
+	using Uno.Diagnostics;
+	using Uno.Collections;
+	
+	class HistoryEntry {
+		public HistoryEntry(Element elm) { this.Element = elm; }
+		public HistoryEntry(ElementFactory factory, object state) {
+			this.ElementFactory = factory;
+			this.State = state;
+		}
+		
+		public Element Element;
+		public ElementFactory ElementFactory;
+		public object State;
+	}
+}
