@@ -1,7 +1,6 @@
 using Uno;
 using Uno.Collections;
 using Uno.Scenes;
-using Uno.UX;
 
 namespace Uno.Animations
 {

@@ -1,9 +1,10 @@
 using Uno;
 using Uno.Collections;
+using Uno.Animations;
 
-namespace Uno.Animations
+namespace Uno.UI
 {
-    public class StateManager
+    public partial class AnimationManager
     {
         ObservableList<StateGroup> _groups;
         
@@ -75,7 +76,7 @@ namespace Uno.Animations
             _blendEntries.Clear();
         }
 
-        public StateManager()
+        public AnimationManager()
         {
             _blendEntries = new List<BlendEntry>();
         }

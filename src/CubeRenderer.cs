@@ -1,6 +1,5 @@
 using Uno;
 using Uno.Scenes;
-using Uno.Scenes.Serialization;
 using Uno.Content.Models;
 using Uno.Content;
 using Uno.Designer;

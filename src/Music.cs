@@ -23,7 +23,7 @@ namespace Zenladex
 			Uno.Application.Current.Window.KeyDown += ExitOnEsc;
 			Uno.Application.Current.Window.PointerCursor = Uno.Platform.PointerCursor.None;	
 			
-			sound = player.CreateSound("2.mp3");
+			sound = player.CreateSound((BundleFile)Uno.Runtime.Implementation.Internal.BundleRegistry.Get(7));
 			_chan = player.PlaySound(sound, true);
 			_chan.Pause();	
 		}

@@ -1,7 +1,5 @@
 using Uno;
 using Uno.Collections;
-using Uno.IO;
-using Uno.UX;
 
 namespace Uno.Scenes.Designer
 {

@@ -5,9 +5,6 @@ using Uno.Collections;
 using Uno.Content.Models;
 using Uno.Scenes;
 using Uno.UI;
-using Uno.UI.Brushes;
-using Uno.UI.Media;
-using Uno.UX;
 using Uno.Runtime.Implementation.Internal;
 [Uno.Compiler.UxGeneratedAttribute]
 public class Scene1: Uno.Scenes.Scene
@@ -1012,7 +1009,7 @@ public class Scene1: Uno.Scenes.Scene
     }
     public static void _TypeInit()
     {
-        _uxModel0 = Uno.Scenes.Designer.PreloadedResources.Add<Uno.Content.Models.Model>("Assets/test.fbx", global::Uno.Runtime.Implementation.Internal.BundleRegistry.Get(6));
+        _uxModel0 = Uno.Scenes.Designer.PreloadedResources.Add<Uno.Content.Models.Model>("Assets/test.fbx", (global::Uno.Content.Models.Model)global::Uno.Runtime.Implementation.Internal.BundleRegistry.Get(6));
     }
     public Scene1()
     {

@@ -1,6 +1,7 @@
 using Uno;
 using Uno.Collections;
 using Uno.Designer;
+using StateManager = Uno.UI.AnimationManager;
 
 namespace Uno.Animations
 {

@@ -3,7 +3,6 @@ using Uno.Collections;
 using Uno.Drawing;
 using Uno.Scenes;
 using Uno.Animations;
-using Uno.Experimental;
 using Uno.Designer;
 
 namespace Uno.Scenes.Processing

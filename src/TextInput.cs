@@ -241,7 +241,7 @@ namespace Uno.UI
             var caretRect = GetCaretRect(renderer, wrapWidth, textBoundsWidth);
             var caretPos = origin + TextBoundsToControl(caretRect.Position);
 
-            float blinkFactor = Math.Cos((float)(Uno.Scenes.Application.Current.FrameTime - _caretBlinkTime) * 2 * (float)Math.PI) * 0.5f + 0.5f;
+            float blinkFactor = Math.Cos((float)(Uno.Application.Current.FrameTime - _caretBlinkTime) * 2 * (float)Math.PI) * 0.5f + 0.5f;
             blinkFactor = 1.0f - Math.Pow(1.0f - blinkFactor, 4.3f);
 
             RoundedRectangle.Draw(caretPos, new Float2(1, caretRect.Size.Y), new Float4(CaretColor, blinkFactor), 1.0f);

@@ -58,7 +58,7 @@ namespace Lorsara.UIThemes.MobileBlue
 					if (!_button.HasText)
 						_button.Text = "BUTTON";
 					if (!_button.HasTextColor)
-						_button.TextColor = DefaultStyle.White.Color;
+						_button.TextColor = global::Lorsara.UIThemes.MobileBlue.DefaultStyle.White.Color;
 					if (!_button.HasHorizontalContentAlignment)
 						_button.HorizontalContentAlignment = HorizontalAlignment.Center;
 					if (!_button.HasVerticalContentAlignment)

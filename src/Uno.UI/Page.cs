@@ -1,7 +1,6 @@
 using Uno;
 using Uno.Scenes;
 using System;
-using Uno.Scenes.Styling;
 namespace Uno.UI
 {
 	public class Page: ContentControl, IPage, ITitleElement

@@ -25,14 +25,14 @@ namespace Uno.UI
 			}
 			return rect;
 		}
-		protected override void InvalidateLayoutRecursively()
+		protected internal override void InvalidateLayoutRecursively()
 		{
 			if (HasChildren) {
                 for (var i = 0; i < Children.Count; i++) Children[i].InvalidateLayoutRecursively();
             }
 			InvalidateLayout();
 		}
-		protected override void InvalidateVisualRecursively()
+		protected internal override void InvalidateVisualRecursively()
 		{
 			if (HasChildren) {
                 for (var i = 0; i < Children.Count; i++) Children[i].InvalidateVisualRecursively();

@@ -1,10 +1,8 @@
 using Uno.Designer;
 using Uno;
-using Uno.Memory;
 using System;
 using Uno.Graphics;
 using Uno.Scenes;
-using Uno.Scenes.Styling;
 namespace Uno.UI
 {
 	/**

@@ -2,7 +2,6 @@ using System;
 using Uno;
 using Uno.Scenes;
 using Uno.Graphics;
-using Uno.Scenes.Styling;
 using Uno.Designer;
 namespace Uno.UI
 {

@@ -1,7 +1,6 @@
 using System;
 using Uno;
 using Uno.Scenes;
-using Uno.Scenes.Styling;
 using Uno.Designer;
 namespace Uno.UI
 {

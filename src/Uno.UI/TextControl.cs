@@ -1,5 +1,6 @@
 using Uno;
 using Uno.Designer;
+using Uno.Scenes;
 namespace Uno.UI
 {
 	public abstract class TextControl: ContentControl

@@ -6,9 +6,7 @@ using Uno.UI.Transitions;
 using Uno.Scenes;
 using Uno;
 using Uno.Graphics;
-using Uno.Physics;
 using Uno.Designer;
-using Uno.Memory;
 
 namespace Uno.UI
 {
@@ -409,7 +407,7 @@ namespace Uno.UI
 			ParentElement.InvalidateVisual();
 		}
 
-		protected virtual void InvalidateVisualRecursively()
+		protected internal virtual void InvalidateVisualRecursively()
 		{
 			InvalidateVisual();
 		}
@@ -424,7 +422,7 @@ namespace Uno.UI
 			}
 		}
 
-		protected virtual void InvalidateLayoutRecursively()
+		protected internal virtual void InvalidateLayoutRecursively()
 		{
 			InvalidateLayout();
 		}
@@ -939,7 +937,7 @@ namespace Uno.UI
 		}
 
 		[Hide]
-		protected Float2 DesiredSizeWithMargin { get { return _desiredSizeWithMargin; } }
+		protected internal Float2 DesiredSizeWithMargin { get { return _desiredSizeWithMargin; } }
 		bool _snapToPixels;
 		[Advanced]
 		[DesignerName("Snap to pixels")]
@@ -1375,7 +1373,7 @@ namespace Uno.UI
 		INode _parent;
 		bool _isAppearance;
 		public INode Parent { [Hide] get { return _parent; } }
-		protected void OnAddedAsAppearance(Element parent)
+		protected internal void OnAddedAsAppearance(Element parent)
 		{
 			OnAdded(parent);
 			_isAppearance = true;

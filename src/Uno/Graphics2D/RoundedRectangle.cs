@@ -4,7 +4,7 @@ using Uno.Graphics;
 using Uno.Runtime.Implementation.Internal;
 using Uno.Runtime.Implementation.ShaderBackends.OpenGL;
 using Uno.Scenes;
-using Uno.UX;
+using float2 = Uno.Float2; using float3 = Uno.Float3; using float4 = Uno.Float4;
 
 namespace Uno.UI
 {
@@ -294,7 +294,7 @@ namespace Uno.UI
 
 			static float4[] Draw_Colors_2f05067c_14_9_7(Uno.Drawing.GradientStop[] Colors_14_9_5)
 			{
-				global::Uno.float4[] xs = new float4[global::System.Math.Max(Colors_14_9_5.Length, 1)];
+				float4[] xs = new float4[global::System.Math.Max(Colors_14_9_5.Length, 1)];
 				for (int i = 0; i < Colors_14_9_5.Length; ++i)
 					xs[i] = Colors_14_9_5[i].Color;
 				return xs;

@@ -150,12 +150,12 @@ namespace Lorsara.UIThemes.MobileBlue
             ThumbStateGroup.CurrentState = ThumbStateFromValue(switchingOn);
             PositionStateGroup.BeginTransition(
                 new TweenTransition(
-                    stateGroup:PositionStateGroup,
+                    sm:PositionStateGroup,
                     fromState: PositionStateFromValue(!switchingOn),
                     toState:PositionStateFromValue(switchingOn),
-                    autoTransitionDuration: PositionStateGroup.AutoTransitionDuration,
-                    easingFunction: EasingFunctions.Linear,
-                    progress: autoTransDur));
+                    duration: PositionStateGroup.AutoTransitionDuration,
+                    easingFunc: EasingFunctions.Linear,
+                    startProgress: autoTransDur));
             _dragTransition = null;
             base.OnPointerUp(args);
         }

@@ -3,7 +3,6 @@ using Uno.Drawing;
 using Uno.Graphics;
 using Uno;
 using Uno.Collections;
-using Uno.Diagnostics;
 
 namespace Lorsara.UIThemes.MobileBlue
 {

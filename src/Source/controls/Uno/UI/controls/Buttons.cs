@@ -1,8 +1,6 @@
 namespace Uno.UI {
 	using Uno.Collections;
 	using Uno.Scenes;
-	using Uno.Diagnostics;
-	using Uno.UX;
 	using Uno.Designer;
 	
 	using Uno.Graphics;

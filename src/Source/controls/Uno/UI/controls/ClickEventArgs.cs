@@ -1,6 +1,5 @@
 namespace Uno.UI {
 using Uno.Scenes;
-using Uno.UX;
 
 	public delegate void ClickEventHandler(object sender, ClickEventArgs args);
 

@@ -1,8 +1,6 @@
 namespace Uno.UI {
 	using System;
-	using Uno.UX;
 	using Uno.Graphics;
-	using Uno.Diagnostics;
 	using Uno.Designer;
 	using Uno.UI.Transitions;
 
@@ -43,7 +41,7 @@ namespace Uno.UI {
 		[Advanced]
 		EventHandler ContentTransitionCompleted;
 		protected virtual void OnContentTransitionCompleted() {
-			if (ContentTransitionCompleted != null) ContentTransitionCompleted(this, new EventArgs());
+			if (ContentTransitionCompleted != null) ContentTransitionCompleted(this, new Uno.EventArgs());
 		}
 
 		/**
@@ -68,13 +66,13 @@ namespace Uno.UI {
 
 		protected virtual void OnContentChanged(Element oldContent, Element newContent) { }
 
-		protected override void InvalidateLayoutRecursively()
+		protected internal override void InvalidateLayoutRecursively()
 		{
 			if (_newContent != null)
 				_newContent.InvalidateLayoutRecursively();
 			base.InvalidateLayoutRecursively();
 		}
-		protected override void InvalidateVisualRecursively()
+		protected internal override void InvalidateVisualRecursively()
 		{
 			if (_newContent != null)
 				_newContent.InvalidateVisualRecursively();

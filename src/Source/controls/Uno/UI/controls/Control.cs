@@ -19,7 +19,7 @@ namespace Uno.UI {
 					return;
 
 				if (_appearance != null)
-					_appearance.OnRemoved(this);
+					((Uno.Scenes.INode)_appearance).OnRemoved(this);
 
 				_appearance = value;
 
@@ -61,7 +61,7 @@ namespace Uno.UI {
 				if (_visualTree != null)
 				{
 					if (_visualTree.Parent == this)
-						_visualTree.OnRemoved(this);
+						((Uno.Scenes.INode)_visualTree).OnRemoved(this);
 				}
 
 				_visualTree = value;
@@ -69,7 +69,7 @@ namespace Uno.UI {
 				if (_visualTree != null)
 				{
 					if (_visualTree.Parent != this)
-						_visualTree.OnAdded(this);
+						((Uno.Scenes.INode)_visualTree).OnAdded(this);
 				}
 
 				OnVisualTreeChanged();
@@ -117,7 +117,7 @@ namespace Uno.UI {
 			InvalidateLayout();
 		}
 
-		protected override void InvalidateLayoutRecursively()
+		protected internal override void InvalidateLayoutRecursively()
 		{
 			if (Appearance!=null)
 				Appearance.InvalidateLayoutRecursively();
@@ -126,12 +126,12 @@ namespace Uno.UI {
 
 			InvalidateLayout();
 		}
-		protected override void InvalidateVisualRecursively()
+		protected internal override void InvalidateVisualRecursively()
 		{
 			if (Appearance!=null)
 				Appearance.InvalidateVisualRecursively();
 			if (VisualTree!=null)
-				VisualTree.InvalidateLayoutRecursively();
+				VisualTree.InvalidateVisualRecursively();
 
 			InvalidateVisual();
 		}

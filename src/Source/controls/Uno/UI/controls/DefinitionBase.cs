@@ -6,6 +6,7 @@ using System;
 	public enum Metric {
 		Absolute,
 		Proportion,
+		Auto,
 	}
 	
 	/**

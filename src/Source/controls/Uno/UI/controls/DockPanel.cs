@@ -1,6 +1,4 @@
 namespace Uno.UI {
-	using Uno.UX;
-	using Uno.Diagnostics;
 	using Uno.Designer;
 
 	/**

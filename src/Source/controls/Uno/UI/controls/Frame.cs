@@ -1,7 +1,5 @@
 namespace Uno.UI {
 	using Uno.Collections;
-	using Uno.UX;
-	using Uno.Diagnostics;
 	using Uno.Scenes;
 	using Uno.Platform;
 

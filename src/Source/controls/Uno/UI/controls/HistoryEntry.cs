@@ -1,5 +1,4 @@
 namespace Uno.UI {
-	using Uno.Diagnostics;
 	using Uno.Collections;
 	
 	class HistoryEntry {

@@ -1,9 +1,6 @@
 namespace Uno.UI {
 	using Uno.Graphics;
-	using UnoCore;
-	using Uno.UX;
 	using Uno.Scenes;
-	using Uno.Animation;
 	using Uno.Platform;
 	using Uno.Designer;
 

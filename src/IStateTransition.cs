@@ -1,0 +1,7 @@
+namespace Uno.Animations
+{
+    public interface IStateTransition
+    {
+        bool Update();
+    }
+}

@@ -1,0 +1,8 @@
+namespace Uno.Animations
+{
+    public enum PlayTrigger
+    {
+        TransitionStart,
+        TransitionEnd
+    }
+}

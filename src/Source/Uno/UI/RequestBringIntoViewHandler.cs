@@ -1,0 +1,4 @@
+namespace Uno.UI
+{
+	public delegate void RequestBringIntoViewHandler(object sender, RequestBringIntoViewArgs args);
+}

@@ -1,0 +1,4 @@
+namespace Uno.UI
+{
+	public delegate void TextChangedHandler(object sender, TextChangedArgs args);
+}

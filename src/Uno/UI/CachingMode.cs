@@ -1,0 +1,9 @@
+namespace Uno.UI
+{
+	public enum CachingMode
+	{
+		Optimized,
+		Always,
+		Never
+	}
+}

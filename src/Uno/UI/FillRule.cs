@@ -1,0 +1,8 @@
+namespace Uno.UI
+{
+	public enum FillRule
+	{
+		NonZero,
+		EvenOdd
+	}
+}

@@ -1,0 +1,9 @@
+namespace Uno.UI
+{
+	public enum TextAlignment
+	{
+		Left,
+		Center,
+		Right
+	}
+}

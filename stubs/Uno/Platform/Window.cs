@@ -1,0 +1,123 @@
+// Stand-in for the Uno engine: the platform window, i.e. the user's screen (printed lines) and keyboard (standard input).
+using System;
+using System.Globalization;
+
+namespace Uno.Platform
+{
+	public class Window
+	{
+		string _title;
+		bool _fullscreen;
+
+		public bool IsClosed { get; private set; }
+		public bool IsTextInputActive { get; private set; }
+		public PointerCursor PointerCursor { get; set; }
+		public Int2 ClientSize { get { return new Int2(1920, 1080); } }
+
+		public event EventHandler<KeyEventArgs> KeyDown;
+		public event EventHandler<ClosingEventArgs> Closing;
+		public event EventHandler<Uno.EventArgs> Closed;
+
+		public string Title
+		{
+			get { return _title; }
+			set
+			{
+				_title = value;
+				Print("window title: " + value);
+			}
+		}
+
+		public bool Fullscreen
+		{
+			get { return _fullscreen; }
+			set
+			{
+				_fullscreen = value;
+				Print("window fullscreen: " + (value ? "on" : "off"));
+			}
+		}
+
+		public void BeginTextInput()
+		{
+			IsTextInputActive = true;
+		}
+
+		public void EndTextInput()
+		{
+			IsTextInputActive = false;
+		}
+
+		public void Close()
+		{
+			if (IsClosed)
+				return;
+			var args = new ClosingEventArgs();
+			if (Closing != null)
+				Closing(this, args);
+			if (args.Cancel)
+				return;
+			IsClosed = true;
+			Print("window closed");
+			if (Closed != null)
+				Closed(this, Uno.EventArgs.Empty);
+		}
+
+		public void HandleInput(string line)
+		{
+			var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (words.Length != 1)
+				return;
+			Key key;
+			if (char.IsLetter(words[0][0]) && Enum.TryParse(words[0], true, out key) && KeyDown != null)
+				KeyDown(this, new KeyEventArgs(key));
+		}
+
+		static void Print(string text)
+		{
+			var time = Application.Current != null ? Application.Current.FrameTime : 0;
+			Console.WriteLine("[" + time.ToString("0.00", CultureInfo.InvariantCulture) + "] " + text);
+		}
+	}
+
+	public class KeyEventArgs : Uno.EventArgs
+	{
+		public Key Key { get; private set; }
+
+		public KeyEventArgs(Key key)
+		{
+			Key = key;
+		}
+	}
+
+	public class ClosingEventArgs : Uno.EventArgs
+	{
+		public bool Cancel { get; set; }
+	}
+
+	public enum Key
+	{
+		Backspace,
+		Enter,
+		Escape,
+		Left,
+		Up,
+		Right,
+		Down,
+		Home,
+		End,
+		Delete
+	}
+
+	public enum PointerCursor
+	{
+		Default,
+		None
+	}
+
+	public enum PointerType
+	{
+		Mouse,
+		Touch
+	}
+}
