@@ -38,7 +38,7 @@ namespace Lorsara.CalreTec
 		public void Visit(PointLight light)
 		{
 			var frustum = Context.Camera.Frustum;
-			var position = light.Entity.Transform.AbsolutePosition;
+			var position = light.Entity.FindTransform().AbsolutePosition;
 			var viewPosition = Vector.Transform(new Float4(position, 1), frustum.View);
 			var world = new Float4x4(
 				new Float4(1, 0, 0, 0),

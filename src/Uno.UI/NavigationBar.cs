@@ -4,11 +4,11 @@ using Uno.UI;
 using Uno.Scenes;
 namespace Uno.UI
 {
-	public class NavigationBar: ContentControl, INavigationContextProvider
+	public partial class NavigationBar: ContentControl, INavigationContextProvider
 	{
 		Frame _frame;
 		public INavigationContext NavigationContext { get { return Frame; } }	
-		public Frame Frame { get { return _frame; } }
+		public Frame Frame { get { return _frame; } set { SetFrame(value); } }
 
 		public event EventHandler TitleChanged;
 		readonly Grid _elementGrid;

@@ -7,7 +7,7 @@ namespace Uno.UI
 	{
 		string _title;
 		public event Action TitleChanged;
-		public string Title { get { return _title; } }
+		public string Title { get { return _title; } set { if (_title == value) return; _title = value; OnTitleChanged(); } }
 		public object SaveState() { return OnSaveState(); }
 		protected virtual object OnSaveState() { return null; }
 		public void RestoreState(object state) { OnRestoreState(state); }

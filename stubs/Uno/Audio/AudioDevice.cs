@@ -1,4 +1,5 @@
 // Stand-in for the Uno engine: the audio device behind Experimental.Audio, keeping each channel's state against the application clock.
+using System.Collections.Generic;
 using Uno.Runtime.Implementation.Internal;
 
 namespace Experimental.Audio
@@ -33,7 +34,7 @@ namespace Experimental.Audio
 			Loop = loop;
 		}
 
-		internal double Position
+		public double Position
 		{
 			get
 			{
@@ -50,6 +51,9 @@ namespace Experimental.Audio
 
 	public static class PlayerImpl
 	{
+		// What the device plays, readable like the draw log: every channel opened, in order.
+		public static readonly List<ChannelHandle> Channels = new List<ChannelHandle>();
+
 		public static void Startup()
 		{
 		}
@@ -73,6 +77,7 @@ namespace Experimental.Audio
 		public static ChannelHandle PlaySound(PlayerHandle player, SoundHandle sound, bool loop)
 		{
 			var channel = new ChannelHandle(sound, loop);
+			Channels.Add(channel);
 			ChannelImpl.PlayFromStart(channel);
 			return channel;
 		}

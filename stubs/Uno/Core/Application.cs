@@ -15,6 +15,10 @@ namespace Uno
 		public Application()
 		{
 			Current = this;
+			// One application per run: a new one starts the clock at 0 with nothing left to update.
+			Time.FrameTimeDouble = 0;
+			Uno.Scenes.UpdateManager.Clear();
+			Uno.Scenes.Input.Reset();
 			Window = new Uno.Platform.Window();
 			GraphicsContext = new Uno.Graphics.GraphicsContext(Window.ClientSize);
 			ClearColor = new Float4(0, 0, 0, 1);

@@ -20,6 +20,11 @@ namespace Uno.Scenes
 			_items.Remove(item);
 		}
 
+		internal static void Clear()
+		{
+			_items.Clear();
+		}
+
 		internal static void Update()
 		{
 			foreach (var item in _items.ToArray())

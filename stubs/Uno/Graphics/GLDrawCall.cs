@@ -67,6 +67,8 @@ namespace Uno.Runtime.Implementation.ShaderBackends.OpenGL
 				Samplers = new Dictionary<string, object>(_samplers),
 				Target = Uno.Scenes.Context.RenderTarget
 			});
+			foreach (var texture in _samplers.Values)
+				DrawLog.Sample((Texture2D)texture);
 		}
 	}
 }

@@ -15,6 +15,11 @@ namespace Uno.Platform
 		public Int2 ClientSize { get { return new Int2(1920, 1080); } }
 
 		public event EventHandler<KeyEventArgs> KeyDown;
+		internal event EventHandler<KeyEventArgs> KeyUp;
+		internal event EventHandler<WindowPointerEventArgs> PointerPressed;
+		internal event EventHandler<WindowPointerEventArgs> PointerMoved;
+		internal event EventHandler<WindowPointerEventArgs> PointerReleased;
+		internal event EventHandler<WindowTextEventArgs> TextInput;
 		public event EventHandler<ClosingEventArgs> Closing;
 		public event EventHandler<Uno.EventArgs> Closed;
 
@@ -63,14 +68,37 @@ namespace Uno.Platform
 				Closed(this, Uno.EventArgs.Empty);
 		}
 
+		// One event a line: `down x y`, `move x y`, `up x y`, a key name, or `text <typed text>`.
 		public void HandleInput(string line)
 		{
 			var words = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
-			if (words.Length != 1)
+			if (words.Length == 0)
 				return;
+			if (words[0] == "text")
+			{
+				var text = line.TrimStart().Substring(4);
+				if (text.StartsWith(" "))
+					text = text.Substring(1);
+				if (text.Length > 0 && TextInput != null)
+					TextInput(this, new WindowTextEventArgs(text));
+				return;
+			}
+			float x, y;
+			if (words.Length == 3 && float.TryParse(words[1], NumberStyles.Float, CultureInfo.InvariantCulture, out x)
+				&& float.TryParse(words[2], NumberStyles.Float, CultureInfo.InvariantCulture, out y))
+			{
+				var pointer = words[0] == "down" ? PointerPressed : words[0] == "move" ? PointerMoved : words[0] == "up" ? PointerReleased : null;
+				if (pointer != null)
+					pointer(this, new WindowPointerEventArgs(new Float2(x, y)));
+				return;
+			}
 			Key key;
-			if (char.IsLetter(words[0][0]) && Enum.TryParse(words[0], true, out key) && KeyDown != null)
+			if (words.Length != 1 || !char.IsLetter(words[0][0]) || !Enum.TryParse(words[0], true, out key))
+				return;
+			if (KeyDown != null)
 				KeyDown(this, new KeyEventArgs(key));
+			if (KeyUp != null)
+				KeyUp(this, new KeyEventArgs(key));
 		}
 
 		static void Print(string text)
@@ -87,6 +115,26 @@ namespace Uno.Platform
 		public KeyEventArgs(Key key)
 		{
 			Key = key;
+		}
+	}
+
+	internal class WindowPointerEventArgs : Uno.EventArgs
+	{
+		public Float2 Position { get; private set; }
+
+		public WindowPointerEventArgs(Float2 position)
+		{
+			Position = position;
+		}
+	}
+
+	internal class WindowTextEventArgs : Uno.EventArgs
+	{
+		public string Text { get; private set; }
+
+		public WindowTextEventArgs(string text)
+		{
+			Text = text;
 		}
 	}
 

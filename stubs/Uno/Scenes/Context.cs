@@ -110,6 +110,7 @@ namespace Uno.Scenes
 
 		public static void Clear(Float4 color, float depth)
 		{
+			Uno.Runtime.Implementation.ShaderBackends.OpenGL.DrawLog.ClearTarget();
 		}
 
 		public static void Flush()

@@ -9,6 +9,7 @@ namespace Uno.Scenes
 		public override void Update()
 		{
 			Context.BeginFrame();
+			Input.Attach(this);
 			base.Update();
 		}
 

@@ -37,7 +37,7 @@ namespace Uno.Text
 
 		public static void DrawText(object handle, float x, float y, string s)
 		{
-			DrawLog.Texts.Add(s);
+			DrawLog.DrawText(s, new Float2(x, y));
 		}
 
 		public static Bitmap EndRendering(object handle, int width, int height)

@@ -18,7 +18,7 @@ namespace Uno.UI {
 			\group Events.Common
 		*/
 		[Group("Events")]
-		ClickEventHandler Click;
+		public ClickEventHandler Click;
 
 		virtual protected void OnClick(ClickEventArgs args) {
 			if (Click != null) Click(this, args);

@@ -1,0 +1,33 @@
+using Uno.Runtime.Implementation.Internal;
+using Uno.Runtime.Implementation.ShaderBackends.OpenGL;
+
+// The part of the demo's bundle (Program.Main) that the UI library and its theme use: the two fonts and the
+// programs of solid fills, strokes, blur, rounded rectangles, text and the element cache.
+public static class UIBundle
+{
+	public static void Register()
+	{
+		BundleRegistry.Init(77);
+		BundleRegistry.EnqueueFontFace(0, "lato-bold37d3669a.ttf");
+		BundleRegistry.EnqueueFontFace(1, "lato-regular15770f89.ttf");
+		RegisterShader(14, "uniform vec2 b,c;attribute vec2 a;vec4 e(vec2 f,vec2 g){return vec4((((f/g)*2.)-1.)*vec2(1.,-1.),-1.,1.);}void main(){gl_Position=vec4(e(b+a,c).xy,.0,1.);}", "uniform vec4 d;void main(){gl_FragColor=d;}", 0, 1, "a", "b", "c", "d");
+		RegisterShader(18, "uniform vec2 b,c;uniform vec4 d;uniform float e;attribute vec4 a;varying vec4 f;vec4 g(vec2 h,vec2 i){return vec4((((h/i)*2.)-1.)*vec2(1.,-1.),-1.,1.);}void main(){vec4 h=d*vec4(1.,1.,1.,a.zw.x);f=vec4((h.xyz*h.w)*e,h.w*e);gl_Position=vec4(g(b+a.xy,c).xy,-1.,1.);}", "varying vec4 f;void main(){gl_FragColor=f;}", 0, 1, "a", "b", "c", "d", "e");
+		RegisterShader(37, "uniform float b,c,d,e,f,g;attribute vec2 a;varying vec2 k;void main(){vec3 m=vec3((a.xy*vec2(2.,2.))+vec3(-1.,-1.,.0).xy,.0);vec2 n=vec2(a.x,1.-a.y);k=vec2(n.x,1.-n.y);gl_Position=vec4(((((b*((vec4(m,1.).x*.5)+.5))+c)/d)*2.)-1.,((((e*((vec4(m,1.).y*-0.5)+.5))+f)/g)*-2.)+1.,.0,1.);}", "uniform vec3 j;uniform float h,i;uniform sampler2D l;varying vec2 k;void main(){gl_FragColor=vec4(j,(h*texture2D(l,k).w)*i);}", 0, 1, "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "l");
+		RegisterShader(38, "uniform vec2 b,c;attribute vec2 a;varying vec2 d,e,f,g,h;void main(){vec3 j=vec3((a.xy*vec2(2.,2.))+vec3(-1.,-1.,.0).xy,.0);vec2 k=(j.xy*.5)+.5;d=k+b;e=k-b;f=k+c;g=k-c;h=k;gl_Position=vec4(j,1.);}", "uniform sampler2D i;varying vec2 d,e,f,g,h;void main(){gl_FragColor=((((texture2D(i,h)*.204164)+(texture2D(i,d)*.304005))+(texture2D(i,e)*.304005))+(texture2D(i,f)*.093913))+(texture2D(i,g)*.093913);}", 0, 1, "a", "b", "c", "i");
+		RegisterShader(43, "uniform vec2 b,c,d,e;uniform float j;attribute vec4 a;varying vec2 k;void main(){vec2 l=(b+(a.xy*j))+(a.zw*c);k=(l-b)/e;gl_Position=vec4(((l/d)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 g,h;uniform float f,i;varying vec2 k;void main(){vec4 l=mix(g,h,step(k.x,f));gl_FragColor=vec4((l.xyz*l.w)*i,l.w*i);}", 0, 1, "a", "b", "c", "d", "e", "f", "g", "h", "i", "j");
+		RegisterShader(44, "uniform vec2 d,e,f;uniform float k,b,c;attribute vec4 a;varying vec2 l;void main(){vec2 m=d+vec2((a.x*k)+(a.z*b),(a.y*k)+(a.w*c));l=(m-d)/f;gl_Position=vec4(((m/e)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 h,i;uniform float g,j;varying vec2 l;void main(){vec4 m=mix(h,i,step(l.x,g));gl_FragColor=vec4((m.xyz*m.w)*j,m.w*j);}", 0, 1, "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "k");
+		RegisterShader(45, "uniform vec2 d,e,f,g;uniform float m;attribute vec4 a;varying vec2 n;void main(){vec2 p=(d+(a.xy*m))+(a.zw*e);n=(p-d)/g;gl_Position=vec4(((p/f)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec2 h,i;uniform vec4 j[b];uniform float k[c],l;varying vec2 n;vec4 o(vec2 p){vec2 q=h-i;vec2 r=p-i;float s=dot(r,normalize(q))/length(q);vec4 t=j[0];for(int u=0;u<(c-1);u++){float v=k[u];float w=k[u+1];vec4 x=j[u+1];t=mix(t,x,smoothstep(v,w,s));}return t;}void main(){vec4 p=o(n);gl_FragColor=vec4((p.xyz*p.w)*l,p.w*l);}", 2, 1, "b", "c", "a", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m");
+		RegisterShader(46, "uniform vec2 f,g,h;uniform float n,d,e;attribute vec4 a;varying vec2 o;void main(){vec2 q=f+vec2((a.x*n)+(a.z*d),(a.y*n)+(a.w*e));o=(q-f)/h;gl_Position=vec4(((q/g)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec2 i,j;uniform vec4 k[b];uniform float l[c],m;varying vec2 o;vec4 p(vec2 q){vec2 r=i-j;vec2 s=q-j;float t=dot(s,normalize(r))/length(r);vec4 u=k[0];for(int v=0;v<(c-1);v++){float w=l[v];float x=l[v+1];vec4 y=k[v+1];u=mix(u,y,smoothstep(w,x,t));}return u;}void main(){vec4 q=p(o);gl_FragColor=vec4((q.xyz*q.w)*m,q.w*m);}", 2, 1, "b", "c", "a", "d", "e", "f", "g", "h", "i", "j", "k", "l", "m", "n");
+		RegisterShader(47, "uniform vec2 e,f,g,h;uniform float k;attribute vec4 a;varying vec2 l;void main(){vec2 n=(e+(a.xy*k))+(a.zw*f);l=(n-e)/h;gl_Position=vec4(((n/g)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 i;uniform float j;uniform sampler2D m;varying vec2 l;void main(){vec4 n=d?i:(texture2D(m,l)*i);if ((b&&((l.x<.0)||(l.x>1.)))||(c&&((l.y<.0)||(l.y>1.)))) discard;gl_FragColor=vec4((n.xyz*n.w)*j,n.w*j);}", 3, 1, "b", "c", "d", "a", "e", "f", "g", "h", "i", "j", "k", "m");
+		RegisterShader(48, "uniform vec2 g,h,i;uniform float l,e,f;attribute vec4 a;varying vec2 m;void main(){vec2 o=g+vec2((a.x*l)+(a.z*e),(a.y*l)+(a.w*f));m=(o-g)/i;gl_Position=vec4(((o/h)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 j;uniform float k;uniform sampler2D n;varying vec2 m;void main(){vec4 o=d?j:(texture2D(n,m)*j);if ((b&&((m.x<.0)||(m.x>1.)))||(c&&((m.y<.0)||(m.y>1.)))) discard;gl_FragColor=vec4((o.xyz*o.w)*k,o.w*k);}", 3, 1, "b", "c", "d", "a", "e", "f", "g", "h", "i", "j", "k", "l", "n");
+		RegisterShader(49, "uniform vec2 b,c,d;uniform float f;attribute vec4 a;void main(){gl_Position=vec4(((((b+(a.xy*f))+(a.zw*c))/d)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 e;void main(){gl_FragColor=e;}", 0, 1, "a", "b", "c", "d", "e", "f");
+		RegisterShader(50, "uniform vec2 d,e;uniform float g,b,c;attribute vec4 a;void main(){gl_Position=vec4((((d+vec2((a.x*g)+(a.z*b),(a.y*g)+(a.w*c)))/e)*vec2(2.,-2.))-vec2(1.,-1.),.0,1.);}", "uniform vec4 f;void main(){gl_FragColor=f;}", 0, 1, "a", "b", "c", "d", "e", "f", "g");
+		RegisterShader(55, "uniform float b,c,d,e,f,g;attribute vec2 a;varying vec2 i;void main(){i=a;gl_Position=vec4(((ceil((a.x*b)+c)/d)*2.)-1.,((ceil((a.y*e)+f)/g)*-2.)+1.,.0,1.);}", "uniform vec3 h;uniform sampler2D j;varying vec2 i;void main(){gl_FragColor=vec4(h,texture2D(j,i).z);}", 0, 1, "a", "b", "c", "d", "e", "f", "g", "h", "j");
+		RegisterShader(56, "uniform vec2 b,c,e,h,i;uniform mat4 d;uniform float f,g;attribute vec2 a;varying vec2 k;void main(){vec4 m=d*vec4((a*b)-c,.0,1.);vec4 n=vec4(m.xy+(e*m.w),m.zw);vec2 o=(a*h)+i;k=vec2(o.x,1.-o.y);gl_Position=vec4(((n.x/f)*2.)-1.,((n.y/g)*-2.)+1.,n.z,n.w);}", "uniform float j;uniform sampler2D l;varying vec2 k;void main(){gl_FragColor=texture2D(l,k)*j;}", 0, 1, "a", "b", "c", "d", "e", "f", "g", "h", "i", "j", "l");
+	}
+
+	static void RegisterShader(int index, string vertexSource, string fragmentSource, int constantCount, int attributeCount, params string[] names)
+	{
+		BundleRegistry.Register(index, GLProgram.Create(vertexSource, fragmentSource, constantCount, attributeCount, names));
+	}
+}
