@@ -8,23 +8,15 @@ using Xunit;
 
 public class InputTests
 {
-	class UIApp : Application
-	{
-		public readonly Scene Scene = new Scene();
-		public override void Update() { Scene.Update(); }
-		public override void Draw() { Scene.Draw(); }
-	}
-
 	double _time;
 
 	// The demo's bundle and theme, then an app whose scene holds the controls in a vertical stack.
 	void Start(params Element[] controls)
 	{
-		Program.Main();
 		var stack = new StackPanel();
 		foreach (var c in controls)
 			stack.Children.Add(c);
-		new UIApp().Scene.Children.Add(stack);
+		UIApp.Start(stack);
 		Frames(3);
 	}
 

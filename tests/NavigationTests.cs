@@ -14,13 +14,6 @@ public class NavigationTests
 		protected override void OnRestoreState(object state) { Count = (int)state; }
 	}
 
-	class UIApp : Application
-	{
-		public readonly Scene Scene = new Scene();
-		public override void Update() { Scene.Update(); }
-		public override void Draw() { Scene.Draw(); }
-	}
-
 	double _time;
 
 	void Frames(int n)
@@ -32,7 +25,6 @@ public class NavigationTests
 	// The demo's bundle and theme, then an app whose scene holds a NavigationBar over a Frame.
 	Frame StartBarOverFrame()
 	{
-		Program.Main();
 		var frame = new Frame();
 		var bar = new NavigationBar();
 		bar.Frame = frame;
@@ -41,7 +33,7 @@ public class NavigationTests
 		var root = new DockPanel();
 		root.Children.Add(bar);
 		root.Children.Add(frame);
-		new UIApp().Scene.Children.Add(root);
+		UIApp.Start(root);
 		return frame;
 	}
 

@@ -12,26 +12,6 @@ using Xunit;
 
 public class UITests
 {
-	class UIApp : Application
-	{
-		readonly Scene _scene = new Scene();
-
-		public UIApp(Element root)
-		{
-			_scene.Children.Add(root);
-		}
-
-		public override void Update()
-		{
-			_scene.Update();
-		}
-
-		public override void Draw()
-		{
-			_scene.Draw();
-		}
-	}
-
 	class Holder : Control
 	{
 		public Holder(Element visualTree)
@@ -54,8 +34,7 @@ public class UITests
 
 	void Start(Element root)
 	{
-		Program.Main();
-		new UIApp(root);
+		UIApp.Start(root);
 		Frames(1);
 	}
 

@@ -17,6 +17,8 @@ namespace Uno
 			Timer.Update();
 			Uno.Scenes.UpdateManager.Update();
 			app.Update();
+			if (app.Window.IsClosed)
+				return;
 			Uno.Runtime.Implementation.ShaderBackends.OpenGL.DrawLog.Clear();
 			app.Draw();
 			if (FrameDrawn != null)
