@@ -10,12 +10,10 @@ namespace Experimental.Audio
 
 	public class SoundHandle
 	{
-		public readonly string Name;
 		public readonly double Length;
 
-		public SoundHandle(string name, double length)
+		public SoundHandle(double length)
 		{
-			Name = name;
 			Length = length;
 		}
 	}
@@ -71,7 +69,7 @@ namespace Experimental.Audio
 		public static SoundHandle CreateSoundFromBundle(PlayerHandle player, string name)
 		{
 			BundleRegistry.PathOf(name);
-			return new SoundHandle(name, double.PositiveInfinity);
+			return new SoundHandle(double.PositiveInfinity);
 		}
 
 		public static ChannelHandle PlaySound(PlayerHandle player, SoundHandle sound, bool loop)

@@ -21,16 +21,6 @@ namespace Uno
 			SizeInBytes = sizeInBytes;
 		}
 
-		public byte this[int index]
-		{
-			get
-			{
-				if (index < 0 || index >= SizeInBytes)
-					throw new System.IndexOutOfRangeException();
-				return _data[_offset + index];
-			}
-		}
-
 		public Buffer CreateReadOnlySubBuffer(int offset, int sizeInBytes)
 		{
 			if (offset < 0 || sizeInBytes < 0 || offset + sizeInBytes > SizeInBytes)

@@ -26,7 +26,6 @@ namespace Uno
 		public static Float2 operator -(Float2 a, float b) { return new Float2(a.X - b, a.Y - b); }
 		public static Float2 operator *(Float2 a, float b) { return new Float2(a.X * b, a.Y * b); }
 		public static Float2 operator /(Float2 a, float b) { return new Float2(a.X / b, a.Y / b); }
-		public static Float2 operator *(float a, Float2 b) { return new Float2(a * b.X, a * b.Y); }
 		public static Float2 operator -(Float2 a) { return new Float2(-a.X, -a.Y); }
 		public static bool operator ==(Float2 a, Float2 b) { return a.X == b.X && a.Y == b.Y; }
 		public static bool operator !=(Float2 a, Float2 b) { return !(a == b); }

@@ -28,23 +28,10 @@ namespace Uno
 			Z = xyz.Z;
 		}
 
-		public Float3(Float2 xy, float z)
-		{
-			X = xy.X;
-			Y = xy.Y;
-			Z = z;
-		}
-
-		public Float2 XY { get { return new Float2(X, Y); } }
-
 		public static Float3 operator +(Float3 a, Float3 b) { return new Float3(a.X + b.X, a.Y + b.Y, a.Z + b.Z); }
 		public static Float3 operator -(Float3 a, Float3 b) { return new Float3(a.X - b.X, a.Y - b.Y, a.Z - b.Z); }
-		public static Float3 operator *(Float3 a, Float3 b) { return new Float3(a.X * b.X, a.Y * b.Y, a.Z * b.Z); }
-		public static Float3 operator /(Float3 a, Float3 b) { return new Float3(a.X / b.X, a.Y / b.Y, a.Z / b.Z); }
 		public static Float3 operator *(Float3 a, float b) { return new Float3(a.X * b, a.Y * b, a.Z * b); }
 		public static Float3 operator /(Float3 a, float b) { return new Float3(a.X / b, a.Y / b, a.Z / b); }
-		public static Float3 operator *(float a, Float3 b) { return new Float3(a * b.X, a * b.Y, a * b.Z); }
-		public static Float3 operator -(Float3 a) { return new Float3(-a.X, -a.Y, -a.Z); }
 		public static bool operator ==(Float3 a, Float3 b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z; }
 		public static bool operator !=(Float3 a, Float3 b) { return !(a == b); }
 

@@ -48,16 +48,11 @@ namespace Uno
 			W = w;
 		}
 
-		public Float2 XY { get { return new Float2(X, Y); } }
 		public Float3 XYZ { get { return new Float3(X, Y, Z); } }
 
 		public static Float4 operator +(Float4 a, Float4 b) { return new Float4(a.X + b.X, a.Y + b.Y, a.Z + b.Z, a.W + b.W); }
-		public static Float4 operator -(Float4 a, Float4 b) { return new Float4(a.X - b.X, a.Y - b.Y, a.Z - b.Z, a.W - b.W); }
-		public static Float4 operator *(Float4 a, Float4 b) { return new Float4(a.X * b.X, a.Y * b.Y, a.Z * b.Z, a.W * b.W); }
 		public static Float4 operator *(Float4 a, float b) { return new Float4(a.X * b, a.Y * b, a.Z * b, a.W * b); }
 		public static Float4 operator /(Float4 a, float b) { return new Float4(a.X / b, a.Y / b, a.Z / b, a.W / b); }
-		public static Float4 operator *(float a, Float4 b) { return new Float4(a * b.X, a * b.Y, a * b.Z, a * b.W); }
-		public static Float4 operator -(Float4 a) { return new Float4(-a.X, -a.Y, -a.Z, -a.W); }
 		public static bool operator ==(Float4 a, Float4 b) { return a.X == b.X && a.Y == b.Y && a.Z == b.Z && a.W == b.W; }
 		public static bool operator !=(Float4 a, Float4 b) { return !(a == b); }
 

@@ -71,11 +71,6 @@ namespace Uno.Drawing
 		public Float2 StartPoint { get; set; }
 		public Float2 EndPoint { get; set; }
 
-		public IList<GradientStop> Stops
-		{
-			get { return _stops; }
-		}
-
 		public GradientStop[] SortedStops
 		{
 			get

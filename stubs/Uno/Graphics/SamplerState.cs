@@ -6,15 +6,8 @@ namespace Uno.Graphics
 		public static readonly SamplerState LinearClamp = new SamplerState(TextureFilter.Linear, TextureFilter.Linear, TextureAddressMode.Clamp);
 		public static readonly SamplerState NearestClamp = new SamplerState(TextureFilter.Nearest, TextureFilter.Nearest, TextureAddressMode.Clamp);
 
-		public TextureFilter MinFilter;
-		public TextureFilter MagFilter;
-		public TextureAddressMode AddressMode;
-
 		public SamplerState(TextureFilter minFilter, TextureFilter magFilter, TextureAddressMode addressMode)
 		{
-			MinFilter = minFilter;
-			MagFilter = magFilter;
-			AddressMode = addressMode;
 		}
 	}
 }

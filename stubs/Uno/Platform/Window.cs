@@ -10,7 +10,6 @@ namespace Uno.Platform
 		bool _fullscreen;
 
 		public bool IsClosed { get; private set; }
-		public bool IsTextInputActive { get; private set; }
 		public PointerCursor PointerCursor { get; set; }
 		public Int2 ClientSize { get { return new Int2(1920, 1080); } }
 
@@ -45,12 +44,10 @@ namespace Uno.Platform
 
 		public void BeginTextInput()
 		{
-			IsTextInputActive = true;
 		}
 
 		public void EndTextInput()
 		{
-			IsTextInputActive = false;
 		}
 
 		public void Close()

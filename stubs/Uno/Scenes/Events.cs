@@ -116,12 +116,9 @@ namespace Uno.Scenes
 
 	public class KeyUpArgs : SceneEventArgs
 	{
-		public Key Key { get; private set; }
-
-		public KeyUpArgs(INode origin, Key key)
+		public KeyUpArgs(INode origin)
 			: base(origin)
 		{
-			Key = key;
 		}
 	}
 

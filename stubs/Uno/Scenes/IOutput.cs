@@ -1,9 +1,8 @@
-// Stand-in for the Uno engine: a processing step whose output can be read and which tells when it changes.
+// Stand-in for the Uno engine: a processing step whose output can be read.
 namespace Uno.Scenes
 {
 	public interface IOutput<T>
 	{
-		event Action OutputChanged;
 		T Output { get; }
 	}
 }

@@ -138,7 +138,7 @@ namespace Uno.Scenes
 		static void OnKeyUp(object sender, KeyEventArgs e)
 		{
 			if (_focusedObject != null)
-				_focusedObject.RaiseEvent(new KeyUpArgs(_focusedObject, e.Key));
+				_focusedObject.RaiseEvent(new KeyUpArgs(_focusedObject));
 		}
 
 		static void OnTextInput(object sender, WindowTextEventArgs e)

@@ -1,4 +1,4 @@
-// Stand-in for the Uno engine: a node's children, telling each node when it is added to or removed from its owner.
+// Stand-in for the Uno engine: a node's children, telling each node when it is added to its owner.
 using System.Collections.Generic;
 
 namespace Uno.Scenes
@@ -27,14 +27,6 @@ namespace Uno.Scenes
 		{
 			_items.Add(item);
 			item.OnAdded(_owner);
-		}
-
-		public bool Remove(T item)
-		{
-			if (!_items.Remove(item))
-				return false;
-			item.OnRemoved(_owner);
-			return true;
 		}
 
 		public int IndexOf(T item)
