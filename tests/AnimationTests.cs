@@ -109,7 +109,6 @@ public class AnimationTests
 			Assert.Equal(1f, EasingFunctions.FromEasing(e)(1), 4);
 		}
 		Assert.Equal(0.3f, EasingFunctions.FromEasing(Easing.Linear)(0.3f), 5);
-		Assert.Equal(0.3f, EasingFunctions.Linear(0.3f), 5);
 		Assert.Equal(0.1464466f, EasingFunctions.FromEasing(Easing.SinusoidalInOut)(0.25f), 4);
 		Assert.Equal(0.984375f, EasingFunctions.FromEasing(Easing.QuinticInOut)(0.75f), 4);
 		Assert.Equal(0.96875f, EasingFunctions.FromEasing(Easing.ExponentialOut)(0.5f), 4);

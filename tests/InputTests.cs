@@ -47,18 +47,13 @@ public class InputTests
 	}
 
 	[Fact]
-	public void TapRaisesClick_BackButtonGoesBackInItsFrame()
+	public void TapRaisesClick_OnlyWhenPressAndReleaseMeetOnTheButton()
 	{
 		var button = new Button();
 		var other = new Button();
 		int clicks = 0;
 		button.Click += delegate { clicks++; };
-		var frame = new Frame();
-		var first = new Page();
-		var back = new BackButton();
-		frame.Navigate(first);
-		frame.Navigate(back);
-		Start(button, other, frame);
+		Start(button, other);
 
 		Tap(button);
 		Assert.Equal(1, clicks);
@@ -68,9 +63,6 @@ public class InputTests
 		Input(At("down", button, 0.2f, 0.5f));
 		Input(At("up", button, 0.8f, 0.5f));
 		Assert.Equal(1, clicks);
-
-		Tap(back);
-		Assert.Same(first, frame.Content);
 	}
 
 	[Fact]

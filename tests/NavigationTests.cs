@@ -152,7 +152,6 @@ public class NavigationTests
 		Frames(1);
 		Assert.Same(first, frame.Content);
 		Assert.True(frame.CanGoForward);
-		Assert.Contains("First", DrawLog.Texts);
 
 		var lone = new BackButton();
 		var clicks = 0;

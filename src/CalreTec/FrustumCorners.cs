@@ -36,7 +36,7 @@ namespace Lorsara.CalreTec
 		static Float4 Corner(Float4x4 inverseProjection, float x, float y, float z)
 		{
 			var p = Vector.Transform(new Float4(x, y, z, 1), inverseProjection);
-			return new Float4(p.X / p.W, p.Y / p.W, p.Z / p.W, 1);
+			return new Float4(p.XYZ / p.W, 1);
 		}
 	}
 }

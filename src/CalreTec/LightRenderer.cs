@@ -9,8 +9,7 @@ namespace Lorsara.CalreTec
 	class LightRenderer : ILightVisitor
 	{
 		readonly GBuffer _gBuffer;
-		IndexBuffer _volumeIndices;
-		VertexBuffer _volumeVertices;
+		Mesh _volume;
 		GLDrawCall _drawPointLight;
 
 		public bool DrawShadows { get; set; }
@@ -24,14 +23,7 @@ namespace Lorsara.CalreTec
 		void init_DrawCalls()
 		{
 			// A cube of half size 1 around the light, scaled by its range in the vertex shader
-			var f = new Float3[] {
-				new Float3(-1, -1, -1), new Float3(1, -1, -1), new Float3(1, 1, -1), new Float3(-1, 1, -1),
-				new Float3(-1, -1, 1), new Float3(1, -1, 1), new Float3(1, 1, 1), new Float3(-1, 1, 1) };
-			var i = new ushort[] {
-				0,2,1, 0,3,2, 4,5,6, 4,6,7, 0,1,5, 0,5,4,
-				3,6,2, 3,7,6, 0,4,7, 0,7,3, 1,2,6, 1,6,5 };
-			_volumeIndices = new IndexBuffer(BufferConverters.ToBuffer(i), BufferUsage.Immutable);
-			_volumeVertices = new VertexBuffer(BufferConverters.ToBuffer(f), BufferUsage.Immutable);
+			_volume = new Mesh(MeshGenerator.CreateCube(new Float3(0), 2));
 			_drawPointLight = new GLDrawCall((GLProgram)BundleRegistry.Get(62));
 		}
 
@@ -56,7 +48,7 @@ namespace Lorsara.CalreTec
 			_drawPointLight.WriteDepth = false;
 			_drawPointLight.LineWidth = 1f;
 			_drawPointLight.Use();
-			_drawPointLight.Attrib(0, VertexAttributeType.Float3, _volumeVertices, 12, 0);
+			_drawPointLight.Attrib(0, VertexAttributeType.Float3, _volume.Positions, 12, 0);
 			_drawPointLight.Uniform(1, light.Range);
 			_drawPointLight.Uniform(2, world);
 			_drawPointLight.Uniform(3, frustum.ViewProjection);
@@ -65,10 +57,10 @@ namespace Lorsara.CalreTec
 			_drawPointLight.Uniform(6, _gBuffer.NormalDepth.Near);
 			_drawPointLight.Uniform(7, _gBuffer.NormalDepth.Far);
 			_drawPointLight.Uniform(8, light.Color * light.Multiplier);
-			_drawPointLight.Uniform(9, new Float3(viewPosition.X, viewPosition.Y, viewPosition.Z) / viewPosition.W);
+			_drawPointLight.Uniform(9, viewPosition.XYZ / viewPosition.W);
 			_drawPointLight.Sampler(10, _gBuffer.DiffuseShininess.Texture);
 			_drawPointLight.Sampler(11, _gBuffer.NormalDepth.Texture);
-			_drawPointLight.Draw(36, IndexType.UShort, _volumeIndices);
+			_drawPointLight.DrawArrays(_volume.VertexCount);
 		}
 	}
 }

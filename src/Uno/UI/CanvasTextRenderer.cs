@@ -100,7 +100,7 @@ namespace Uno.UI
 			_draw.Uniform(4, (float)texture.Size.Y);
 			_draw.Uniform(5, _origin.Y * _absoluteZoom);
 			_draw.Uniform(6, Context.VirtualResolution.Y * _absoluteZoom);
-			_draw.Uniform(7, new Float3(_color.X, _color.Y, _color.Z));
+			_draw.Uniform(7, _color.XYZ);
 			_draw.Sampler(8, texture, SamplerState.LinearClamp);
 			_draw.Draw(6, IndexType.UShort, _indices);
 		}

@@ -11,11 +11,6 @@ namespace Uno.Runtime.Implementation.Internal
 	{
 		static object[] _objects = new object[0];
 
-		static BundleRegistry()
-		{
-			Uno.Host.FrameDrawn += DrawLog.PrintOncePerSecond;
-		}
-
 		public static void Init(int count)
 		{
 			_objects = new object[count];

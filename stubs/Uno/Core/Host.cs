@@ -7,8 +7,6 @@ namespace Uno
 {
 	public static class Host
 	{
-		public static event System.Action<double> FrameDrawn;
-
 		public static void Frame(double frameTime)
 		{
 			var app = Application.Current;
@@ -21,8 +19,7 @@ namespace Uno
 				return;
 			Uno.Runtime.Implementation.ShaderBackends.OpenGL.DrawLog.Clear();
 			app.Draw();
-			if (FrameDrawn != null)
-				FrameDrawn(frameTime);
+			Uno.Runtime.Implementation.ShaderBackends.OpenGL.DrawLog.PrintOncePerSecond(frameTime);
 		}
 
 		public static void Run()

@@ -30,7 +30,7 @@ namespace Uno
 			{
 				int p = c;
 				for (int i = c + 1; i < 4; i++)
-					if (System.Math.Abs(a[i, c]) > System.Math.Abs(a[p, c]))
+					if (Math.Abs(a[i, c]) > Math.Abs(a[p, c]))
 						p = i;
 				if (a[p, c] == 0)
 					return new Float4x4();

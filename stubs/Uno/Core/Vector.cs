@@ -6,8 +6,8 @@ namespace Uno
 		public static float Dot(Float2 a, Float2 b) { return a.X * b.X + a.Y * b.Y; }
 		public static float Dot(Float3 a, Float3 b) { return a.X * b.X + a.Y * b.Y + a.Z * b.Z; }
 
-		public static float Length(Float2 v) { return (float)System.Math.Sqrt(Dot(v, v)); }
-		public static float Length(Float3 v) { return (float)System.Math.Sqrt(Dot(v, v)); }
+		public static float Length(Float2 v) { return Math.Sqrt(Dot(v, v)); }
+		public static float Length(Float3 v) { return Math.Sqrt(Dot(v, v)); }
 
 		public static Float4 Transform(Float4 v, Float4x4 m)
 		{

@@ -7,7 +7,6 @@ namespace Uno.Drawing
 	public class PathGeometry
 	{
 		internal readonly List<List<Float2>> Subpaths = new List<List<Float2>>();
-		internal readonly List<bool> Closed = new List<bool>();
 
 		internal Float2 CurrentPoint
 		{
@@ -23,7 +22,6 @@ namespace Uno.Drawing
 		public PathGeometry MoveTo(Float2 point)
 		{
 			Subpaths.Add(new List<Float2> { point });
-			Closed.Add(false);
 			return this;
 		}
 
@@ -38,10 +36,7 @@ namespace Uno.Drawing
 		public PathGeometry Close()
 		{
 			if (Subpaths.Count > 0)
-			{
-				Closed[Closed.Count - 1] = true;
 				MoveTo(Subpaths[Subpaths.Count - 1][0]);
-			}
 			return this;
 		}
 

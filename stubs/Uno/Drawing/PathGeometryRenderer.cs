@@ -192,7 +192,7 @@ namespace Uno.Drawing
 			foreach (var stroke in _strokes)
 				foreach (var points in _geometry.Subpaths)
 					for (int i = 0; i + 1 < points.Count; i++)
-						if (Distance(localCoords, points[i], points[i + 1]) <= stroke.Width / 2 + System.Math.Abs(stroke.Offset))
+						if (Distance(localCoords, points[i], points[i + 1]) <= stroke.Width / 2 + Math.Abs(stroke.Offset))
 							return stroke;
 			return null;
 		}

@@ -76,7 +76,7 @@ namespace Uno.Runtime.Implementation.ShaderBackends.OpenGL
 				_shown.Remove(target.ColorBuffer);
 		}
 
-		public static void Print(double time)
+		static void Print(double time)
 		{
 			var line = new StringBuilder();
 			line.Append('[').Append(time.ToString("0.00", CultureInfo.InvariantCulture)).Append("] programs:");

@@ -1,5 +1,6 @@
 // Stand-in for the Uno engine: keyboard focus, pointer capture, and the routing of the window's input into the scene.
 using System.Collections.Generic;
+using System.Linq;
 using Uno.Platform;
 
 namespace Uno.Scenes
@@ -88,7 +89,7 @@ namespace Uno.Scenes
 			var hits = HitTest(e.Position);
 			_pressed = hits.Count > 0 ? hits[0] : null;
 			_pressPoint = e.Position;
-			var target = Target(e.Position);
+			var target = Pointer.GetCapture(0) ?? _pressed;
 			if (target != null)
 				target.RaiseEvent(new PointerDownArgs(target, e.Position, PointerType.Mouse, 0));
 		}
@@ -114,19 +115,11 @@ namespace Uno.Scenes
 				return;
 			var hits = HitTest(e.Position);
 			for (var node = pressed; node != null; node = node.Parent)
-				if (Contains(hits, node))
+				if (hits.Contains(node))
 				{
 					node.RaiseEvent(new PointerTappedArgs(node, e.Position, PointerType.Mouse, 0));
 					return;
 				}
-		}
-
-		static bool Contains(IReadOnlyList<INode> nodes, INode node)
-		{
-			foreach (var n in nodes)
-				if (n == node)
-					return true;
-			return false;
 		}
 
 		static void OnKeyDown(object sender, KeyEventArgs e)

@@ -1,6 +1,7 @@
 // Stand-in for the Uno engine: meshes, the cube generator, materials and the mesh renderers that draw under the current pass.
 using Uno.Content.Models;
 using Uno.Graphics;
+using Uno.Runtime.Implementation.Internal;
 
 namespace Uno.Scenes
 {
@@ -31,17 +32,13 @@ namespace Uno.Scenes
 		public static ModelMesh CreateCube(Float3 center, float size)
 		{
 			var h = size / 2;
-			var floats = new float[_cubeFaces.Length * 3];
+			var vertices = new Float3[_cubeFaces.Length];
 			for (int i = 0; i < _cubeFaces.Length; i++)
 			{
 				var c = _cubeFaces[i];
-				floats[i * 3] = center.X + ((c & 1) != ((c >> 1) & 1) ? h : -h);
-				floats[i * 3 + 1] = center.Y + ((c & 2) != 0 ? h : -h);
-				floats[i * 3 + 2] = center.Z + ((c & 4) != 0 ? h : -h);
+				vertices[i] = center + new Float3((c & 1) != ((c >> 1) & 1) ? h : -h, (c & 2) != 0 ? h : -h, (c & 4) != 0 ? h : -h);
 			}
-			var bytes = new byte[floats.Length * sizeof(float)];
-			System.Buffer.BlockCopy(floats, 0, bytes, 0, bytes.Length);
-			return new ModelMesh(new Buffer(bytes));
+			return new ModelMesh(vertices.ToBuffer());
 		}
 	}
 

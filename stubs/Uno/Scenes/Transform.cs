@@ -77,7 +77,7 @@ namespace Uno.Scenes
 					return;
 				}
 				var p = Vector.Transform(new Float4(value, 1), Matrix.Invert(parent.World));
-				_position = new Float3(p.X, p.Y, p.Z) / p.W;
+				_position = p.XYZ / p.W;
 			}
 		}
 
@@ -101,8 +101,7 @@ namespace Uno.Scenes
 	{
 		public static Float4 Axis(Float3 axis, float radians)
 		{
-			var s = (float)System.Math.Sin(radians / 2);
-			return new Float4(axis * s, (float)System.Math.Cos(radians / 2));
+			return new Float4(axis * Math.Sin(radians / 2), Math.Cos(radians / 2));
 		}
 
 		// The rotation b, then a.
