@@ -36,11 +36,15 @@ namespace Uno.Drawing
 		public PathGeometry Close()
 		{
 			if (Subpaths.Count > 0)
-				MoveTo(Subpaths[Subpaths.Count - 1][0]);
+			{
+				var first = Subpaths[Subpaths.Count - 1][0];
+				LineTo(first);
+				MoveTo(first);
+			}
 			return this;
 		}
 
-		// Path data with the commands M, L, H, V, Z (upper case absolute, lower case relative).
+		// Path data with the commands M, L, Z (upper case absolute, lower case relative).
 		public static PathGeometry Parse(string data)
 		{
 			var path = new PathGeometry();
@@ -83,12 +87,6 @@ namespace Uno.Drawing
 					case 'L':
 						path.LineTo(origin + new Float2(Number(tokens[i]), Number(tokens[i + 1])));
 						i += 2;
-						break;
-					case 'H':
-						path.LineTo(new Float2(origin.X + Number(tokens[i++]), path.CurrentPoint.Y));
-						break;
-					case 'V':
-						path.LineTo(new Float2(path.CurrentPoint.X, origin.Y + Number(tokens[i++])));
 						break;
 					case 'Z':
 						path.Close();
