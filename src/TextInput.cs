@@ -21,7 +21,15 @@ namespace Uno.UI
         TextAlignment _textAlignment;
 
         [Designer.Group("Common"), Designer.DesignerName("Text alignment")]
-        public TextAlignment TextAlignment { get { return _textAlignment; } }
+        public TextAlignment TextAlignment
+        {
+            get { return _textAlignment; }
+            set
+            {
+                _textAlignment = value;
+                OnTextAlignmentChanged();
+            }
+        }
 
         protected void OnTextAlignmentChanged()
         {
@@ -67,7 +75,18 @@ namespace Uno.UI
         }
 
         [Designer.Group("Common")]
-        public string Text { get { return _lineCache.Text; } }
+        public string Text
+        {
+            get { return _lineCache.Text; }
+            set
+            {
+                if (_hasText && _lineCache.Text == value)
+                    return;
+
+                _lineCache.Text = value;
+                _hasText = true;
+            }
+        }
         bool _hasText;
 
         protected void OnTextChanged()
@@ -123,6 +142,17 @@ namespace Uno.UI
                 else
                     return TextBlock.DefaultFontSize;
             }
+
+            set
+            {
+                if (_hasFontSize && _fontSize == value)
+                    return;
+
+                _fontSize = value;
+                _hasFontSize = true;
+
+                OnFontSizeChanged();
+            }
         }
 
         protected void OnFontSizeChanged()
@@ -141,7 +171,20 @@ namespace Uno.UI
         Float3 _caretColor = new Float3(0.0f);
 
         [Designer.Group("Common"), Designer.DesignerName("Caret color"), Designer.Color]
-        public Float3 CaretColor { get { return _caretColor; } }
+        public Float3 CaretColor
+        {
+            get { return _caretColor; }
+            set
+            {
+                if (_hasCaretColor && _caretColor == value)
+                    return;
+
+                _caretColor = value;
+                _hasCaretColor = true;
+
+                OnCaretColorChanged();
+            }
+        }
 
         protected void OnCaretColorChanged()
         {

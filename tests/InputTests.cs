@@ -47,7 +47,7 @@ public class InputTests
 	}
 
 	[Fact]
-	public void TapRaisesClick_OnlyWhenPressAndReleaseMeetOnTheButton()
+	public void TapRaisesClick_OnlyWhenPressAndReleaseMeetOnTheEnabledButton()
 	{
 		var button = new Button();
 		var other = new Button();
@@ -62,6 +62,10 @@ public class InputTests
 		Input(At("up", other, 0.5f, 0.5f));
 		Input(At("down", button, 0.2f, 0.5f));
 		Input(At("up", button, 0.8f, 0.5f));
+		Assert.Equal(1, clicks);
+
+		button.IsEnabled = false;
+		Tap(button);
 		Assert.Equal(1, clicks);
 	}
 

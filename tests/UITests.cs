@@ -1,5 +1,4 @@
 using System.Linq;
-using System.Reflection;
 using Uno;
 using Uno.Drawing;
 using Uno.Graphics;
@@ -42,16 +41,6 @@ public class UITests
 	{
 		for (int i = 0; i < n; i++)
 			Host.Frame(_time += 0.1);
-	}
-
-	// The first commit has no setters for these (Visibility, Column metrics, EnterTransition): set their fields.
-	static void Set(object o, string field, object value)
-	{
-		var t = o.GetType();
-		const BindingFlags flags = BindingFlags.NonPublic | BindingFlags.Instance;
-		while (t.GetField(field, flags) == null)
-			t = t.BaseType;
-		t.GetField(field, flags).SetValue(o, value);
 	}
 
 	static float[] Box(Element e)
@@ -101,7 +90,7 @@ public class UITests
 		var b = With(new Panel(), 100, 30);
 		b.HorizontalAlignment = HorizontalAlignment.Right;
 		var c = With(new Panel(), height: 1000);
-		Set(c, "_visibility", Visibility.Collapsed);
+		c.Visibility = Visibility.Collapsed;
 		var d = new Panel { MinWidth = 60, MinHeight = 40, HorizontalAlignment = HorizontalAlignment.Center };
 		var stack = Root(With(new StackPanel(), 400, 300), a, b, c, d);
 		stack.Padding = new Float4(10, 20, 10, 20);
@@ -127,7 +116,7 @@ public class UITests
 	}
 
 	[Fact]
-	public void GridSizesAbsoluteProportionAndAutoColumns()
+	public void GridSizesAbsoluteProportionAndAutoColumns_LaysOutAgainWhenAColumnChanges()
 	{
 		var grid = new Grid();
 		var metrics = new[] { Metric.Absolute, Metric.Proportion, Metric.Auto, Metric.Proportion };
@@ -135,10 +124,7 @@ public class UITests
 		var cells = new Panel[4];
 		for (int i = 0; i < 4; i++)
 		{
-			var column = new Column();
-			Set(column, "_widthMetric", metrics[i]);
-			Set(column, "_width", widths[i]);
-			grid.Columns.Add(column);
+			grid.Columns.Add(new Column { WidthMetric = metrics[i], Width = widths[i] });
 			grid.Children.Add(cells[i] = new Panel());
 			Grid.SetColumn(cells[i], i);
 		}
@@ -149,6 +135,10 @@ public class UITests
 		Assert.Equal(new float[] { 100, 0, 437.5f, 1080 }, Box(cells[1]));
 		Assert.Equal(new float[] { 542.5f, 0, 60, 1080 }, Box(cells[2]));
 		Assert.Equal(new float[] { 607.5f, 0, 1312.5f, 1080 }, Box(cells[3]));
+
+		grid.Columns[0].Width = 200;
+		Frames(1);
+		Assert.Equal(new float[] { 200, 0, 412.5f, 1080 }, Box(cells[1]));
 	}
 
 	[Fact]
@@ -251,7 +241,7 @@ public class UITests
 	{
 		var rect = With(new Rectangle(), 100, 50);
 		rect.Fills.Add(new SolidColor(new Float4(1)));
-		Set(rect, "_enterTransition", new BasicEnterLeaveTransition());
+		rect.EnterTransition = new BasicEnterLeaveTransition();
 		Start(Root(new Panel(), rect));
 		Assert.Equal(0f, DrawLog.Draws.Single(d => d.Program == 56).Uniforms["j"]);
 		Frames(2);

@@ -56,7 +56,15 @@ namespace Uno.UI
 		[Group("Style")]
 		[DesignerName("Caching mode")]
 		[Advanced]
-		public CachingMode CachingMode { get { return _cachingMode; } }
+		public CachingMode CachingMode { get { return _cachingMode; }
+			set
+			{
+				if (_hasCachingMode && _cachingMode == value) return;
+				_cachingMode = value;
+				_hasCachingMode = true;
+				OnCachingModeChanged();
+			}
+		}
 		protected virtual void OnCachingModeChanged()
 		{
 			InvalidateVisual();
@@ -444,6 +452,13 @@ namespace Uno.UI
 					return _isEnabled;
 				return ParentElement.IsEnabled;
 			}
+			set
+			{
+				if (_hasIsEnabled && _isEnabled == value) return;
+				_isEnabled = value;
+				_hasIsEnabled = true;
+				OnIsEnabledChanged();
+			}
 		}
 
 		protected virtual void OnIsEnabledChanged()
@@ -466,7 +481,15 @@ namespace Uno.UI
 		[Group("Common")]
 		[Advanced]
 		[DesignerName("Is hitable")]
-		public bool IsHitable { get { return _isHitable; } }
+		public bool IsHitable { get { return _isHitable; }
+			set
+			{
+				if (_hasIsHitable && _isHitable == value) return;
+				_isHitable = value;
+				_hasIsHitable = true;
+				OnIsHitableChanged();
+			}
+		}
 		protected virtual void OnIsHitableChanged()
 		{
 		}
@@ -826,7 +849,15 @@ namespace Uno.UI
 		[Group("Layout")]
 		[DesignerName("Maximum width")]
 		[Advanced]
-		public float MaxWidth { get { return _maxWidth; } }
+		public float MaxWidth { get { return _maxWidth; }
+			set
+			{
+				if (_hasMaxWidth && _maxWidth == value) return;
+				_maxWidth = value;
+				_hasMaxWidth = true;
+				OnMaxWidthChanged();
+			}
+		}
 
 		[Hide]
 		public bool HasMaxWidth { get { return _hasMaxWidth; } }
@@ -836,7 +867,15 @@ namespace Uno.UI
 		[DesignerName("Maximum height")]
 		[Group("Layout")]
 		[Advanced]
-		public float MaxHeight { get { return _maxHeight; } }
+		public float MaxHeight { get { return _maxHeight; }
+			set
+			{
+				if (_hasMaxHeight && _maxHeight == value) return;
+				_maxHeight = value;
+				_hasMaxHeight = true;
+				OnMaxHeightChanged();
+			}
+		}
 
 		[Hide]
 		public bool HasMaxHeight { get { return _hasMaxHeight; } }
@@ -873,7 +912,15 @@ namespace Uno.UI
 		bool _hasVisibility;
 		[Group("Layout")]
 		[DesignerName("Visibility")]
-		public Visibility Visibility { get { return _visibility; } }
+		public Visibility Visibility { get { return _visibility; }
+			set
+			{
+				if (_hasVisibility && _visibility == value) return;
+				_visibility = value;
+				_hasVisibility = true;
+				OnVisibilityChanged();
+			}
+		}
 
 		Float4 _margin;
 		bool _hasMargin;
@@ -1549,7 +1596,13 @@ namespace Uno.UI
 		[Inline]
 		[Group("Transitions")]
 		[DesignerName("Enter transition")]
-		public IEnterLeaveTransition EnterTransition { get { return _enterTransition; } }
+		public IEnterLeaveTransition EnterTransition { get { return _enterTransition; }
+			set
+			{
+				_enterTransition = value;
+				OnEnterTransitionChanged();
+			}
+		}
 		protected virtual void OnEnterTransitionChanged()
 		{
 

@@ -119,6 +119,15 @@ namespace Uno.UI
 		public bool IsTextWrapEnabled
 		{
 			get { return _isTextWrapEnabled; }
+			set
+			{
+				if (_isTextWrapEnabled != value)
+				{
+					_isTextWrapEnabled = value;
+					_hasIsTextWrapEnabled = true;
+					OnIsTextWrapEnabledChanged();
+				}
+			}
 		}
 
 		readonly WordWrapper _wordWrapper;

@@ -14,7 +14,7 @@ using System;
 	*/
 	public abstract class DefinitionBase {
 		float _actualOffset;
-		Action _changed;
+		internal Action _changed;
 		internal event Action Changed {
 			add {
 				_changed = (Action)Delegate.Combine(_changed, value);
@@ -44,11 +44,17 @@ using System;
 		Metric _widthMetric;
 		public Metric WidthMetric { get {
 			return _widthMetric;
+		} set {
+			_widthMetric = value;
+			if (_changed != null) _changed();
 		} }
 		
 		float _width;
 		public float Width { get {
 			return _width;
+		} set {
+			_width = value;
+			if (_changed != null) _changed();
 		} }
 		
 		float _actualWidth;
@@ -71,11 +77,17 @@ using System;
 		Metric _heightMetric;
 		public Metric HeightMetric { get {
 			return _heightMetric;
+		} set {
+			_heightMetric = value;
+			if (_changed != null) _changed();
 		} }
 		
 		float _height;
 		public float Height { get {
 			return _height;
+		} set {
+			_height = value;
+			if (_changed != null) _changed();
 		} }
 
 		float _actualHeight;
