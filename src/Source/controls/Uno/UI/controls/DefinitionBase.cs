@@ -14,7 +14,7 @@ using System;
 	*/
 	public abstract class DefinitionBase {
 		float _actualOffset;
-		internal Action _changed;
+		Action _changed;
 		internal event Action Changed {
 			add {
 				_changed = (Action)Delegate.Combine(_changed, value);
@@ -23,6 +23,10 @@ using System;
 			remove {
 				_changed = (Action)Delegate.Remove(_changed, value);
 			}
+		}
+
+		protected void OnChanged() {
+			if (_changed != null) _changed();
 		}
 
 		[Hide]
@@ -46,7 +50,7 @@ using System;
 			return _widthMetric;
 		} set {
 			_widthMetric = value;
-			if (_changed != null) _changed();
+			OnChanged();
 		} }
 		
 		float _width;
@@ -54,7 +58,7 @@ using System;
 			return _width;
 		} set {
 			_width = value;
-			if (_changed != null) _changed();
+			OnChanged();
 		} }
 		
 		float _actualWidth;
@@ -79,7 +83,7 @@ using System;
 			return _heightMetric;
 		} set {
 			_heightMetric = value;
-			if (_changed != null) _changed();
+			OnChanged();
 		} }
 		
 		float _height;
@@ -87,7 +91,7 @@ using System;
 			return _height;
 		} set {
 			_height = value;
-			if (_changed != null) _changed();
+			OnChanged();
 		} }
 
 		float _actualHeight;
