@@ -46,13 +46,16 @@ namespace Uno.Animations
                 _currentTime = Time.FrameTimeDouble - _startTime;
                 if (_currentTime > Animation.Length)
                 {
-                    Stop();
                     if (Animation.Loop)
                     {
                         _currentTime = Math.Mod(_currentTime, Animation.Length);
-                        Start();
+                        _startTime = Time.FrameTimeDouble - _currentTime;
                     }
-                    else _currentTime = Animation.Length;
+                    else
+                    {
+                        Stop();
+                        _currentTime = Animation.Length;
+                    }
                 }
                 Update(_currentTime);
             }

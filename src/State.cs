@@ -54,6 +54,7 @@ namespace Uno.Animations
         public void Seek(double time)
         {
             _currentTime = time;
+            _startTime = Time.FrameTimeDouble - time;
         }
 
         public void Update()

@@ -66,12 +66,14 @@ public class AnimationTests
 		var looping = Ramp(2, 0, 10);
 		looping.Loop = true;
 		((FloatTrack)looping.Tracks[0]).Target += set_Value;
-		var loopPlayer = looping.Play(null);
+		looping.Stopped += p => stopped++;
+		var loopPlayer = looping.Play(() => done++);
 		Host.Frame(t0 + 6);
 		Assert.Equal(2.5f, _value, 4);
 		Assert.True(loopPlayer.IsPlaying);
 		Host.Frame(t0 + 7);
 		Assert.Equal(7.5f, _value, 4);
+		Assert.Equal(new[] { 1, 1 }, new[] { stopped, done });
 	}
 
 	[Fact]
@@ -183,9 +185,17 @@ public class AnimationTests
 		Host.Frame(t0 + 2);
 		Assert.Equal(10f, _value);
 
+		var ramp = new State(Ramp(2, 0, 10));
+		((FloatTrack)ramp.Animation.Tracks[0]).Target += set_Value;
+		group.ChangeState(ramp, false);
+		Host.Frame(t0 + 2.5);
+		ramp.Seek(1);
+		Host.Frame(t0 + 3);
+		Assert.Equal(7.5f, _value, 4);
+
 		panel.Behaviors.Remove(manager);
 		_value = -1;
-		Host.Frame(t0 + 3);
+		Host.Frame(t0 + 4);
 		Assert.Equal(-1f, _value);
 	}
 

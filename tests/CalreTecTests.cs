@@ -84,6 +84,7 @@ public class CalreTecTests
 		var blit = DrawLog.Draws.Last();
 		Assert.Equal(new object[] { 0f, 123f }, new[] { "d", "e" }.Select(n => blit.Uniforms[n]));
 		Assert.Equal(3, blit.Samplers.Count);
+		Assert.Equal(256 * 4, ((Texture2D)blit.Samplers["g"]).Data.SizeInBytes);
 	}
 
 	[Fact]

@@ -60,6 +60,15 @@ public class DemoTests
 		Step(330, 580);
 		Assert.Equal(new[] { 72, 73, 75, 76 }, FromTheDistortion());
 		Assert.Equal(1.000221f, DrawLog.Draws.Single(d => d.Program == 73).Uniforms["b"]);
+
+		var post = new Zenladex.Postproc { OverlayColor = new Float4(1), OverlayFlicker = 1 };
+		var scene = new Uno.Scenes.Scene();
+		scene.Children.Add(post);
+		DrawLog.Clear();
+		scene.Draw();
+		var f = (float)Application.Current.FrameTime;
+		var overlay = (Float4)DrawLog.Draws.Single(d => d.Program == 74).Uniforms["b"];
+		Assert.Equal(1 - Math.Abs(Math.Sin(f * 35.3f) * Math.Cos(f * 24.3f)), overlay.W, 4);
 	}
 
 	[Fact]

@@ -181,11 +181,14 @@ public class UITests
 	{
 		var holder = new Holder(new TextBlock { Text = "held", Opacity = 0.5f });
 		Start(holder);
+		var text = (Texture2D)DrawLog.Draws.Single(d => d.Program == 55).Samplers["j"];
 		Frames(3);
 		Assert.Equal(new[] { 56 }, DrawLog.Draws.Select(d => d.Program));
 		holder.Refresh();
 		Frames(1);
 		Assert.Equal(new[] { 55, 56 }, DrawLog.Draws.Select(d => d.Program));
+		Assert.Same(text, DrawLog.Draws[0].Samplers["j"]);
+		Assert.Equal(text.Size.X * text.Size.Y, text.Data.SizeInBytes);
 	}
 
 	[Fact]

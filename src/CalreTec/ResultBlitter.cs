@@ -38,7 +38,14 @@ namespace Lorsara.CalreTec
 			get
 			{
 				if (_colorRamp == null)
+				{
+					// An identity ramp: each channel maps to itself.
+					var ramp = new byte[256 * 4];
+					for (int i = 0; i < ramp.Length; i++)
+						ramp[i] = (byte)(i % 4 == 3 ? 255 : i / 4);
 					_colorRamp = new Texture2D(new Int2(256, 1), Format.RGBA8888, false);
+					_colorRamp.Update(new Buffer(ramp));
+				}
 				return _colorRamp;
 			}
 		}

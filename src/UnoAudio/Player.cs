@@ -35,6 +35,8 @@ namespace Experimental.Audio
             {
                channel.Dispose();
             }
+            if (_canRelease)
+                PlayerImpl.Release(_handle);
         }
 
         public Player()

@@ -54,7 +54,7 @@ namespace Zenladex
 		[Group("First overlay"), DesignerName("Color"), Color]
 		public Float4 OverlayColor {[Group("First overlay"), DesignerName("Color"), Color]get{return _OverlayColor;} [Group("First overlay"), DesignerName("Color"), Color]set{ _OverlayColor = value; }}
 		[Group("First overlay"), DesignerName("Flicker"), Color]
-		public float OverlayFlicker {[Group("First overlay"), DesignerName("Flicker"), Color]get{return _OverlayFlicker;}}
+		public float OverlayFlicker {[Group("First overlay"), DesignerName("Flicker"), Color]get{return _OverlayFlicker;} [Group("First overlay"), DesignerName("Flicker"), Color]set{ _OverlayFlicker = value; }}
 		
 		public Postproc () {
 			Init();

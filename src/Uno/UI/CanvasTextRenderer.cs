@@ -21,6 +21,7 @@ namespace Uno.UI
 		GLDrawCall _draw;
 		VertexBuffer _vertices;
 		IndexBuffer _indices;
+		Texture2D _texture;
 
 		public CanvasTextRenderer(FontFace fontFace)
 		{
@@ -73,7 +74,14 @@ namespace Uno.UI
 			var bitmap = CanvasTextRendererImpl.EndRendering(_handle, _width, _height);
 			if (bitmap.Size.X < 1 || bitmap.Size.Y < 1)
 				return;
-			Blit(new Texture2D(bitmap.Size, bitmap.Format, false));
+			if (_texture == null || _texture.Size != bitmap.Size)
+			{
+				if (_texture != null)
+					_texture.Dispose();
+				_texture = new Texture2D(bitmap.Size, bitmap.Format, false);
+			}
+			_texture.Update(bitmap.Data);
+			Blit(_texture);
 		}
 
 		void Blit(Texture2D texture)

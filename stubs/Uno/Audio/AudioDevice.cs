@@ -65,6 +65,10 @@ namespace Experimental.Audio
 			return new PlayerHandle();
 		}
 
+		public static void Release(PlayerHandle player)
+		{
+		}
+
 		// The placeholder sound files hold nothing decodable, so a sound's length is unknown: it never ends.
 		public static SoundHandle CreateSoundFromBundle(PlayerHandle player, string name)
 		{

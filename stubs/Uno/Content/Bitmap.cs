@@ -5,11 +5,13 @@ namespace Uno.Content.Images
 	{
 		public Int2 Size { get; private set; }
 		public Uno.Graphics.Format Format { get; private set; }
+		public Buffer Data { get; private set; }
 
 		public Bitmap(Int2 size, Uno.Graphics.Format format, Buffer data)
 		{
 			Size = size;
 			Format = format;
+			Data = data;
 		}
 	}
 }
