@@ -559,7 +559,10 @@ namespace Uno.UI
             }
 
             if (handled)
+            {
                 ResetCaretBlink();
+                args.IsHandled = true;
+            }
 
             base.OnKeyDown(args);
         }

@@ -51,9 +51,11 @@ public class InputTests
 	{
 		var button = new Button();
 		var other = new Button();
+		var covered = new Button();
 		int clicks = 0;
 		button.Click += delegate { clicks++; };
-		Start(button, other);
+		covered.Click += delegate { clicks++; };
+		Start(button, other, new ContentControl { Content = covered, IsContentHitable = false });
 
 		Tap(button);
 		Assert.Equal(1, clicks);
@@ -64,9 +66,17 @@ public class InputTests
 		Input(At("up", button, 0.8f, 0.5f));
 		Assert.Equal(1, clicks);
 
+		Tap(covered);
+		Assert.Equal(1, clicks);
+
 		button.IsEnabled = false;
 		Tap(button);
 		Assert.Equal(1, clicks);
+
+		Element brought = null;
+		((Element)button.Parent).RequestBringIntoView += (s, a) => brought = a.Element;
+		button.BringIntoView();
+		Assert.Same(button, brought);
 	}
 
 	[Fact]

@@ -122,6 +122,8 @@ public class NavigationTests
 		frame.Navigate(page);
 		Frames(3);
 		Assert.Contains("First", DrawLog.Texts);
+		Assert.Contains("Back", DrawLog.Texts);
+		Assert.Contains("Forward", DrawLog.Texts);
 
 		frame.Navigate(TitledPage("Second", null));
 		Frames(1);

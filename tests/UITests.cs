@@ -237,6 +237,15 @@ public class UITests
 		Assert.Equal(new Float4(5), button.Margin);
 		Assert.Equal("lato-regular15770f89.ttf", text.Font.GetTextRenderer().FontFace.Name);
 		Assert.Equal("lato-bold37d3669a.ttf", bold.Font.GetTextRenderer().FontFace.Name);
+
+		int changes = 0;
+		button.TextChanged += (s, a) => changes++;
+		button.Text = "ok";
+		Assert.Equal(1, changes);
+		var look = button.Appearance;
+		button.ResetAppearance();
+		Assert.Null(look.Parent);
+		Assert.NotSame(look, button.Appearance);
 	}
 
 	[Fact]

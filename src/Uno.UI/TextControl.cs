@@ -7,7 +7,7 @@ namespace Uno.UI
 	{
 		string _text;
 		bool _hasText;
-		[Group("Events")] TextChangedHandler TextChanged;
+		[Group("Events")] public event TextChangedHandler TextChanged;
 		[Group("Common"), DesignerName("Text")]
 		public string Text { [Group("Common"), DesignerName("Text")] get { return _text; }
 			[Group("Common"), DesignerName("Text")] set { if (_text != value) {

@@ -761,7 +761,7 @@ namespace Uno.UI
 
 		[Advanced]
 		[Group("Events")]
-		RequestBringIntoViewHandler RequestBringIntoView;
+		public event RequestBringIntoViewHandler RequestBringIntoView;
 
 		float _width;
 		bool _hasWidth;

@@ -5,9 +5,10 @@ namespace Uno.UI
 	public class RequestBringIntoViewArgs : SceneEventArgs
 	{
 		Element _Element;
-		Element Element
+		public Element Element
 		{
-			set { _Element = value; }
+			get { return _Element; }
+			private set { _Element = value; }
 		}
 
 		public RequestBringIntoViewArgs(INode target, Element elm) : base(target) { Element = elm; }

@@ -40,6 +40,14 @@ namespace Uno.UI.Effects
 		public float Multiplier
 		{
 			get { return _multiplier; }
+			set
+			{
+				if (_multiplier != value)
+				{
+					_multiplier = value;
+					OnRenderingChanged();
+				}
+			}
 		}
 
 		public DropShadow()

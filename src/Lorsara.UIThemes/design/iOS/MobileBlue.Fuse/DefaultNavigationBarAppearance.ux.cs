@@ -130,6 +130,8 @@ namespace Lorsara.UIThemes.MobileBlue
             Grid1.HorizontalAlignment = global::Uno.UI.HorizontalAlignment.Center;
             Grid1.VerticalAlignment = global::Uno.UI.VerticalAlignment.Stretch;
             Grid1.Children.Add(Title);
+            Grid1.Children.Add(RightContentControl);
+            Grid1.Children.Add(LeftContentControl);
             Grid1.Columns.Add(Column1);
             Grid1.Columns.Add(Column2);
             Grid1.Columns.Add(Column3);

@@ -139,7 +139,7 @@ namespace Lorsara.UIThemes.MobileBlue
 
         protected override void OnPointerUp(PointerUpArgs args)
         {
-            if (!args.IsPointerCaptured && !args.IsHandled) return;
+            if ((!args.IsPointerCaptured && !args.IsHandled) || _dragTransition == null) return;
             args.ReleasePointer();
             var switchingOn = _dragTransition.Progress >= 0.5;
             var autoTransDur = switchingOn

@@ -38,7 +38,15 @@ namespace Lorsara.UIThemes.MobileBlue
 		}
 			
 		float _split;
-		public float Split { get { return _split; } }
+		public float Split
+		{
+			get { return _split; }
+			set
+			{
+				_split = value;
+				OnShadingChanged();
+			}
+		}
 		
 		public GutterBrush()
 		{

@@ -30,6 +30,7 @@ namespace Uno.UI {
 		public bool IsContentHitable
 		{
 			get { return _contentHitable; }
+			set { _contentHitable = value; }
 		}
 
 		protected override bool IsVisualTreeHitable
@@ -39,7 +40,7 @@ namespace Uno.UI {
 
 		[Group("Events")]
 		[Advanced]
-		EventHandler ContentTransitionCompleted;
+		public event EventHandler ContentTransitionCompleted;
 		protected virtual void OnContentTransitionCompleted() {
 			if (ContentTransitionCompleted != null) ContentTransitionCompleted(this, new Uno.EventArgs());
 		}

@@ -106,6 +106,8 @@ namespace Uno.UI {
 		}
 		virtual public void ResetAppearance()
 		{
+			if (_appearance != null)
+				((Uno.Scenes.INode)_appearance).OnRemoved(this);
 			_appearance = null;
 			_hasAppearance = false;
 			OnAppearanceChanged();

@@ -29,6 +29,7 @@ namespace Uno.UI {
 		[DesignerName("Last child fill")]
 		public bool LastChildFill {
 			get { return lastChildFill; }
+			set { lastChildFill = value; InvalidateLayout(); }
 		}
 
 		public DockPanel() { lastChildFill = true; }
