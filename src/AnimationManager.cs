@@ -22,22 +22,22 @@ namespace Uno.UI
             }
         }
 
-        void OnStateGroupAdded(StateGroup m)
+        void OnStateGroupAdded(StateGroup group)
         {
-            m.StateManager = this;
+            group.StateManager = this;
         }
 
-        void OnStateGroupRemoved(StateGroup m)
+        void OnStateGroupRemoved(StateGroup group)
         {
-            m.StateManager = null;
+            group.StateManager = null;
         }
 
         public void Update()
         {
             ClearWeights();
             if (_groups != null)
-                foreach (var sm in _groups)
-                    sm.Update();
+                foreach (var group in _groups)
+                    group.Update();
             BlendAndPush();
         }
 
@@ -45,14 +45,14 @@ namespace Uno.UI
         {
             public readonly State State1;
             public readonly State State2;
-            public readonly double Time;
+            public readonly double Progress;
             public readonly StateGroup StateGroup;
-            public BlendEntry(State state1, State state2, double time, StateGroup sm)
+            public BlendEntry(State state1, State state2, double progress, StateGroup stateGroup)
             {
                 State1 = state1;
                 State2 = state2;
-                Time = time;
-                StateGroup = sm;
+                Progress = progress;
+                StateGroup = stateGroup;
             }
         }
 
@@ -81,12 +81,12 @@ namespace Uno.UI
             _blendEntries = new List<BlendEntry>();
         }
         
-        public void Blend(State state1, State state2, double time, StateGroup sm)
+        public void Blend(State state1, State state2, double progress, StateGroup stateGroup)
         {
-            if (state2 == null && time != 0)
-                throw new Exception(time.ToString());
+            if (state2 == null && progress != 0)
+                throw new Exception(progress.ToString());
             
-            _blendEntries.Add(new BlendEntry(state1, state2, time, sm));
+            _blendEntries.Add(new BlendEntry(state1, state2, progress, stateGroup));
         }
 
         void BlendAndPush()
@@ -102,9 +102,9 @@ namespace Uno.UI
             var d = new Dictionary<object, List<Entry<T>>>();
             foreach (var e in _blendEntries)
             {
-                AggregateTracks<T>(d, e, e.State1, e.Time, invertWeights: true);
+                AggregateTracks<T>(d, e, e.State1, e.Progress, invertWeights: true);
                 if (e.State2 != null)
-                    AggregateTracks<T>(d, e, e.State2, e.Time, invertWeights: false);
+                    AggregateTracks<T>(d, e, e.State2, e.Progress, invertWeights: false);
             }
             return d;
         }

@@ -5,7 +5,7 @@ namespace Uno.Animations
 {
     public class ControlledProgressTransition : IStateTransition
     {
-        readonly StateGroup _sm;
+        readonly StateGroup _stateGroup;
         readonly State _fromState;
         readonly State _toState;
 
@@ -16,23 +16,23 @@ namespace Uno.Animations
             set { _Progress = value; }
         }
 
-        readonly EasingFunction _easingFunc;
+        readonly EasingFunction _easingFunction;
         
         public bool Update()
         {
             _fromState.Update();
             _toState.Update();
-            var ep = _easingFunc(Progress);
-            _sm.StateManager.Blend(_fromState, _toState, ep, _sm);
+            var ep = _easingFunction(Progress);
+            _stateGroup.StateManager.Blend(_fromState, _toState, ep, _stateGroup);
             return false;
         }
         
-        public ControlledProgressTransition(StateGroup sm, State fromState, State toState, EasingFunction easingFunc)
+        public ControlledProgressTransition(StateGroup stateGroup, State fromState, State toState, EasingFunction easingFunction)
         {
-            _sm = sm;
+            _stateGroup = stateGroup;
             _fromState = fromState;
             _toState = toState;
-            _easingFunc = easingFunc;
+            _easingFunction = easingFunction;
         }
     }
 }

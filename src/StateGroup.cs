@@ -1,7 +1,7 @@
 using Uno;
 using Uno.Collections;
 using Uno.Designer;
-using StateManager = Uno.UI.AnimationManager;
+using Uno.UI;
 
 namespace Uno.Animations
 {
@@ -24,10 +24,10 @@ namespace Uno.Animations
         }
 
         [Hide]
-        StateManager _StateManager;
+        AnimationManager _StateManager;
         
         [Hide]
-        public StateManager StateManager
+        public AnimationManager StateManager
         {
             [Hide]
             get { return _StateManager; }
@@ -136,9 +136,9 @@ namespace Uno.Animations
             OngoingTransition = transition;
         }
 
-        public void BeginTransition(State goalState, float transitionDuration, EasingFunction easingFunc)
+        public void BeginTransition(State goalState, float transitionDuration, EasingFunction easingFunction)
         {
-            BeginTransition(new TweenTransition(this, CurrentState, goalState, transitionDuration, easingFunc));
+            BeginTransition(new TweenTransition(this, CurrentState, goalState, transitionDuration, easingFunction));
         }
         
         internal void Update()

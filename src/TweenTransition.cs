@@ -9,7 +9,7 @@ namespace Uno.Animations
         readonly State _toState;
         readonly double _duration;
         readonly EasingFunction _easingFunction;
-        readonly StateGroup _sm;
+        readonly StateGroup _stateGroup;
         readonly double _startTime;
         readonly double _startProgress;
         
@@ -25,7 +25,7 @@ namespace Uno.Animations
                 _fromState.Update();
                 _toState.Update();
 
-                _sm.StateManager.Blend(_fromState, _toState, ep, _sm);
+                _stateGroup.StateManager.Blend(_fromState, _toState, ep, _stateGroup);
                 return false;
             }
             else
@@ -34,22 +34,22 @@ namespace Uno.Animations
                     _toState.Start();
 
                 _toState.Update();
-                _sm.StateManager.Blend(_fromState, _toState, 1, _sm);
+                _stateGroup.StateManager.Blend(_fromState, _toState, 1, _stateGroup);
                 return true;
             }
         }
         
-        public TweenTransition(StateGroup sm, State fromState, State toState, double duration, EasingFunction easingFunc, double startProgress = 0)
+        public TweenTransition(StateGroup stateGroup, State fromState, State toState, double autoTransitionDuration, EasingFunction easingFunction, double progress = 0)
         {
             _fromState = fromState;
             _toState = toState;
-            _duration = duration;
-            _easingFunction = easingFunc;
-            _sm = sm;
+            _duration = autoTransitionDuration;
+            _easingFunction = easingFunction;
+            _stateGroup = stateGroup;
             _startTime = Time;
-            _startProgress = startProgress;
+            _startProgress = progress;
 
-            _sm.ChangeState(toState, false);
+            _stateGroup.ChangeState(toState, false);
             fromState.Resume();
             if (toState.PlayTrigger == PlayTrigger.TransitionStart)
                 toState.Resume();

@@ -8,7 +8,7 @@ public class AnimationTests
 	float _value;
 	int _pushes;
 
-	void set_Value(float v)
+	void SetValue(float v)
 	{
 		_value = v;
 		_pushes++;
@@ -46,7 +46,7 @@ public class AnimationTests
 	{
 		var t0 = Start();
 		var anim = Ramp(2, 0, 10);
-		((FloatTrack)anim.Tracks[0]).add_Target(set_Value);
+		((FloatTrack)anim.Tracks[0]).add_Target(SetValue);
 		int started = 0, stopped = 0, done = 0;
 		anim.Started += p => started++;
 		anim.Stopped += p => stopped++;
@@ -65,7 +65,7 @@ public class AnimationTests
 
 		var looping = Ramp(2, 0, 10);
 		looping.Loop = true;
-		((FloatTrack)looping.Tracks[0]).Target += set_Value;
+		((FloatTrack)looping.Tracks[0]).Target += SetValue;
 		looping.Stopped += p => stopped++;
 		var loopPlayer = looping.Play(() => done++);
 		Host.Frame(t0 + 6);
@@ -147,8 +147,8 @@ public class AnimationTests
 	{
 		off = new State(Ramp(1, 0, 0));
 		on = new State(Ramp(1, 10, 10));
-		((FloatTrack)off.Animation.Tracks[0]).Target += set_Value;
-		((FloatTrack)on.Animation.Tracks[0]).Target += set_Value;
+		((FloatTrack)off.Animation.Tracks[0]).Target += SetValue;
+		((FloatTrack)on.Animation.Tracks[0]).Target += SetValue;
 		var group = new StateGroup();
 		group.States.Add(off);
 		group.States.Add(on);
@@ -186,7 +186,7 @@ public class AnimationTests
 		Assert.Equal(10f, _value);
 
 		var ramp = new State(Ramp(2, 0, 10));
-		((FloatTrack)ramp.Animation.Tracks[0]).Target += set_Value;
+		((FloatTrack)ramp.Animation.Tracks[0]).Target += SetValue;
 		group.ChangeState(ramp, false);
 		Host.Frame(t0 + 2.5);
 		ramp.Seek(1);
@@ -219,8 +219,8 @@ public class AnimationTests
 		Assert.Equal(8f, _value, 4);
 		Assert.Same(drag, group.OngoingTransition);
 
-		group.BeginTransition(new TweenTransition(sm: group, fromState: off, toState: on, duration: 1,
-			easingFunc: EasingFunctions.Linear, startProgress: drag.Progress));
+		group.BeginTransition(new TweenTransition(stateGroup: group, fromState: off, toState: on, autoTransitionDuration: 1,
+			easingFunction: EasingFunctions.Linear, progress: drag.Progress));
 		Assert.Same(on, group.CurrentState);
 		Host.Frame(t0 + 5.1);
 		Assert.Equal(9f, _value, 4);

@@ -142,7 +142,7 @@ namespace Lorsara.UIThemes.MobileBlue
             if ((!args.IsPointerCaptured && !args.IsHandled) || _dragTransition == null) return;
             args.ReleasePointer();
             var switchingOn = _dragTransition.Progress >= 0.5;
-            var autoTransDur = switchingOn
+            var progress = switchingOn
                     ? _dragTransition.Progress
                     : 1 - _dragTransition.Progress;
             if (Switch != null)
@@ -150,12 +150,12 @@ namespace Lorsara.UIThemes.MobileBlue
             ThumbStateGroup.CurrentState = ThumbStateFromValue(switchingOn);
             PositionStateGroup.BeginTransition(
                 new TweenTransition(
-                    sm:PositionStateGroup,
+                    stateGroup:PositionStateGroup,
                     fromState: PositionStateFromValue(!switchingOn),
                     toState:PositionStateFromValue(switchingOn),
-                    duration: PositionStateGroup.AutoTransitionDuration,
-                    easingFunc: EasingFunctions.Linear,
-                    startProgress: autoTransDur));
+                    autoTransitionDuration: PositionStateGroup.AutoTransitionDuration,
+                    easingFunction: EasingFunctions.Linear,
+                    progress: progress));
             _dragTransition = null;
             base.OnPointerUp(args);
         }
