@@ -389,7 +389,7 @@ public class Scene1: Uno.Scenes.Scene
         this.Animation1.Tracks.Add(temp110);
         this.Animation1.Tracks.Add(temp120);
         this.Animation1.Tracks.Add(temp124);
-        temp3.add_Target(set_NodeSwitcher1_CurrentNodeIndex);
+        temp3.Target += set_NodeSwitcher1_CurrentNodeIndex;
         temp3.Keyframes.Add(temp4);
         temp3.Keyframes.Add(temp5);
         temp3.Keyframes.Add(temp6);
@@ -489,7 +489,7 @@ public class Scene1: Uno.Scenes.Scene
         temp20.IsSplit = true;
         temp20.Easing = Uno.Animations.Easing.Linear;
         temp20.Time = 57.125D;
-        temp24.add_Target(set_PointLight1_Multiplier);
+        temp24.Target += set_PointLight1_Multiplier;
         temp24.Keyframes.Add(temp25);
         temp24.Keyframes.Add(temp26);
         temp24.Keyframes.Add(temp27);
@@ -506,7 +506,7 @@ public class Scene1: Uno.Scenes.Scene
         temp27.Value = 1.0f;
         temp27.Easing = Uno.Animations.Easing.Linear;
         temp27.Time = 12.25D;
-        temp28.add_Target(set_DefaultMaterial1_EmissiveColor);
+        temp28.Target += set_DefaultMaterial1_EmissiveColor;
         temp28.X = FloatTrack;
         temp28.Y = FloatTrack1;
         temp28.Z = FloatTrack2;
@@ -630,7 +630,7 @@ public class Scene1: Uno.Scenes.Scene
         temp52.Value = 0.0f;
         temp52.Easing = Uno.Animations.Easing.Linear;
         temp52.Time = 34.5D;
-        temp53.add_Target(set_DefaultMaterial_EmissiveColor);
+        temp53.Target += set_DefaultMaterial_EmissiveColor;
         temp53.X = FloatTrack3;
         temp53.Y = FloatTrack4;
         temp53.Z = FloatTrack5;
@@ -700,7 +700,7 @@ public class Scene1: Uno.Scenes.Scene
         temp65.IsSplit = true;
         temp65.Easing = Uno.Animations.Easing.Linear;
         temp65.Time = 10.5D;
-        temp66.add_Target(set_Transform_RotationDegrees);
+        temp66.Target += set_Transform_RotationDegrees;
         temp66.Z = FloatTrack6;
         this.FloatTrack6.Keyframes.Add(temp67);
         this.FloatTrack6.Keyframes.Add(temp68);
@@ -712,7 +712,7 @@ public class Scene1: Uno.Scenes.Scene
         temp68.Value = 900.0f;
         temp68.Easing = Uno.Animations.Easing.Linear;
         temp68.Time = 11.3215953865747D;
-        temp69.add_Target(set_Postproc2_OverlayColor);
+        temp69.Target += set_Postproc2_OverlayColor;
         temp69.X = FloatTrack7;
         temp69.Y = FloatTrack8;
         temp69.Z = FloatTrack9;
@@ -821,7 +821,7 @@ public class Scene1: Uno.Scenes.Scene
         temp88.IsSplit = true;
         temp88.Easing = Uno.Animations.Easing.Linear;
         temp88.Time = 57.125D;
-        temp89.add_Target(set_Transform1_RotationDegrees);
+        temp89.Target += set_Transform1_RotationDegrees;
         temp89.X = FloatTrack11;
         temp89.Y = FloatTrack12;
         temp89.Z = FloatTrack13;
@@ -855,7 +855,7 @@ public class Scene1: Uno.Scenes.Scene
         temp95.Value = 800.0f;
         temp95.Easing = Uno.Animations.Easing.Linear;
         temp95.Time = 59.4755740353114D;
-        temp96.add_Target(set_Transform4_Position);
+        temp96.Target += set_Transform4_Position;
         temp96.X = FloatTrack14;
         temp96.Y = FloatTrack15;
         temp96.Z = FloatTrack16;
@@ -892,7 +892,7 @@ public class Scene1: Uno.Scenes.Scene
         temp102.IsSplit = true;
         temp102.Easing = Uno.Animations.Easing.Linear;
         temp102.Time = 33.0D;
-        temp103.add_Target(set_Transform4_RotationDegrees);
+        temp103.Target += set_Transform4_RotationDegrees;
         temp103.X = FloatTrack17;
         temp103.Y = FloatTrack18;
         temp103.Z = FloatTrack19;
@@ -929,7 +929,7 @@ public class Scene1: Uno.Scenes.Scene
         temp109.IsSplit = true;
         temp109.Easing = Uno.Animations.Easing.Linear;
         temp109.Time = 33.0D;
-        temp110.add_Target(set_Postproc2_SinAmp);
+        temp110.Target += set_Postproc2_SinAmp;
         temp110.Keyframes.Add(temp111);
         temp110.Keyframes.Add(temp112);
         temp110.Keyframes.Add(temp113);
@@ -975,7 +975,7 @@ public class Scene1: Uno.Scenes.Scene
         temp118.Value = 0.0f;
         temp118.Easing = Uno.Animations.Easing.Linear;
         temp118.Time = 27.875D;
-        temp120.add_Target(set_Postproc2_SinRoll);
+        temp120.Target += set_Postproc2_SinRoll;
         temp120.Keyframes.Add(temp121);
         temp120.Keyframes.Add(temp122);
         temp120.Keyframes.Add(temp123);
@@ -993,7 +993,7 @@ public class Scene1: Uno.Scenes.Scene
         temp123.Value = 0.0f;
         temp123.Easing = Uno.Animations.Easing.Linear;
         temp123.Time = 27.5D;
-        temp124.add_Target(set_Postproc2_Alpha);
+        temp124.Target += set_Postproc2_Alpha;
         temp124.Keyframes.Add(temp125);
         temp125.LeftValue = 0.0f;
         temp125.Value = 1.000221f;
@@ -1004,7 +1004,7 @@ public class Scene1: Uno.Scenes.Scene
     }
     protected override void OnUpdate()
     {
-        this.TextBlock1.Text = (string)(object)this.StringSelector1.Texty;
+        this.TextBlock1.Text = this.StringSelector1.Texty;
         base.OnUpdate();
     }
     public static void _TypeInit()

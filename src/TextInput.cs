@@ -109,7 +109,7 @@ namespace Uno.UI
 
             set
             {
-                if (_hasFont && (object)_font == (object)value)
+                if (_hasFont && _font == value)
                     return;
 
                 _font = value;

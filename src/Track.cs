@@ -19,11 +19,6 @@ namespace Uno.Animations
             set { _target = value; }
         }
 
-        public void add_Target(Action<T> target)
-        {
-            _target += target;
-        }
-
         public Action<T> TargetDelegate
         {
             get { return _target; }

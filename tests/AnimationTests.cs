@@ -46,7 +46,7 @@ public class AnimationTests
 	{
 		var t0 = Start();
 		var anim = Ramp(2, 0, 10);
-		((FloatTrack)anim.Tracks[0]).add_Target(SetValue);
+		((FloatTrack)anim.Tracks[0]).Target += SetValue;
 		int started = 0, stopped = 0, done = 0;
 		anim.Started += p => started++;
 		anim.Stopped += p => stopped++;
@@ -137,7 +137,7 @@ public class AnimationTests
 
 		Float3 position = new Float3(-1);
 		var track3 = new Float3Track();
-		track3.add_Target(v => position = v);
+		track3.Target += v => position = v;
 		track3.Z = x;
 		track3.Update(2);
 		Assert.Equal(new Float3(0, 0, 1), position);

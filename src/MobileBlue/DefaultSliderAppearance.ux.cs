@@ -38,41 +38,38 @@ namespace Lorsara.UIThemes.MobileBlue
             }
             set
             {
-                if ((object)value == (object)_slider) return;
+                if (value == _slider) return;
                 if (_slider != null)
                 {
-                    ((global::Uno.UI.Slider)_slider).Updated -= Update;
-                    ((global::Uno.UI.Slider)_slider).ValueChanged -= Update;
-                    ((global::Uno.UI.Slider)_slider).PointerDown -= SliderPointerDown;
-                    ((global::Uno.UI.Slider)_slider).PointerUp -= SliderPointerUp;
+                    _slider.Updated -= Update;
+                    _slider.ValueChanged -= Update;
+                    _slider.PointerDown -= SliderPointerDown;
+                    _slider.PointerUp -= SliderPointerUp;
                 }
                 _slider = value;
                 if (_slider == null) return;
-                if (!((global::Uno.UI.Slider)_slider).HasMinHeight) _slider.MinHeight = 42f;
-                ((global::Uno.UI.Slider)_slider).Updated += Update;
-                ((global::Uno.UI.Slider)_slider).ValueChanged += Update;
-                ((global::Uno.UI.Slider)_slider).PointerDown += SliderPointerDown;
-                ((global::Uno.UI.Slider)_slider).PointerUp += SliderPointerUp;
+                if (!_slider.HasMinHeight) _slider.MinHeight = 42f;
+                _slider.Updated += Update;
+                _slider.ValueChanged += Update;
+                _slider.PointerDown += SliderPointerDown;
+                _slider.PointerUp += SliderPointerUp;
             }
         }
         public void Update(object s, object a)
         {
-            DefaultSliderAppearance _this = this;
-            if (_this.Slider == null) return;
-            float t = (_this.Slider.Value - _this.Slider.Minimum) / (_this.Slider.Maximum - _this.Slider.Minimum);
-            Thumb.Margin = new global::Uno.Float4((_this.ActualSize.X - Thumb.Width) * t, 0f, 0f, 0f);
+            if (Slider == null) return;
+            float t = (Slider.Value - Slider.Minimum) / (Slider.Maximum - Slider.Minimum);
+            Thumb.Margin = new global::Uno.Float4((ActualSize.X - Thumb.Width) * t, 0f, 0f, 0f);
         }
         protected override void OnAdded(global::Uno.Scenes.INode parent)
         {
-            DefaultSliderAppearance _this = this;
             base.OnAdded(parent);
-            _this.Slider = (parent as global::Uno.UI.Slider);
+            Slider = (parent as global::Uno.UI.Slider);
         }
         protected override void OnRemoved(global::Uno.Scenes.INode parent)
         {
-            DefaultSliderAppearance _this = this;
             base.OnRemoved(parent);
-            _this.Slider = null;
+            Slider = null;
         }
         void SliderPointerDown(object sender, global::Uno.EventArgs args)
         {
@@ -88,7 +85,6 @@ namespace Lorsara.UIThemes.MobileBlue
         }
         void InitializeUX()
         {
-            DefaultSliderAppearance _this = this;
             this.Gutter = new global::Uno.UI.Rectangle();
             this.GutterBrush1 = new global::Lorsara.UIThemes.MobileBlue.GutterBrush();
             this.Thumb = new global::Uno.UI.Panel();
@@ -129,29 +125,29 @@ namespace Lorsara.UIThemes.MobileBlue
             var temp14 = new global::Uno.Animations.FloatKeyframe();
             var temp15 = new global::Uno.Animations.FloatKeyframe();
             this.Opacity = 1f;
-            this.Children.Add((global::Uno.UI.Element)this.Gutter);
-            this.Children.Add((global::Uno.UI.Element)this.Thumb);
-            this.Behaviors.Add((global::Uno.UI.Behavior)this.StateManager1);
+            this.Children.Add(this.Gutter);
+            this.Children.Add(this.Thumb);
+            this.Behaviors.Add(this.StateManager1);
             this.Gutter.CornerRadius = 3f;
             this.Gutter.Height = 4f;
             this.Gutter.Margin = new global::Uno.Float4(22f, 0f, 22f, 0f);
-            this.Gutter.Fills.Add((global::Uno.Drawing.Brush)this.GutterBrush1);
+            this.Gutter.Fills.Add(this.GutterBrush1);
             this.GutterBrush1.Left = new global::Uno.Float4(0.4196078f, 0.7333333f, 1f, 1f);
             this.GutterBrush1.Right = new global::Uno.Float4(0.8705882f, 0.8705882f, 0.8705882f, 1f);
             this.Thumb.Width = 36f;
             this.Thumb.Height = 36f;
             this.Thumb.HorizontalAlignment = global::Uno.UI.HorizontalAlignment.Left;
-            this.Thumb.Children.Add((global::Uno.UI.Element)this.Rectangle2);
-            this.Thumb.Children.Add((global::Uno.UI.Element)this.Rectangle1);
+            this.Thumb.Children.Add(this.Rectangle2);
+            this.Thumb.Children.Add(this.Rectangle1);
             this.Rectangle2.CornerRadius = 18f;
-            this.Rectangle2.Fills.Add((global::Uno.Drawing.Brush)this.SolidColor2);
+            this.Rectangle2.Fills.Add(this.SolidColor2);
             this.SolidColor2.Color = new global::Uno.Float4(0.4196078f, 0.7333333f, 1f, 0.8235294f);
             this.Rectangle1.CornerRadius = 8f;
             this.Rectangle1.Width = 16f;
             this.Rectangle1.Height = 16f;
             this.Rectangle1.HorizontalAlignment = global::Uno.UI.HorizontalAlignment.Center;
             this.Rectangle1.VerticalAlignment = global::Uno.UI.VerticalAlignment.Center;
-            this.Rectangle1.Fills.Add((global::Uno.Drawing.Brush)this.SolidColor1);
+            this.Rectangle1.Fills.Add(this.SolidColor1);
             this.SolidColor1.Color = new global::Uno.Float4(0.3215686f, 0.427451f, 0.8313726f, 1f);
             this.StateManager1.StateGroups.Add(this.PulseStateGroup);
             this.PulseStateGroup.CurrentState = this.IdleState;
@@ -160,8 +156,8 @@ namespace Lorsara.UIThemes.MobileBlue
             this.IdleState.Animation = this.IdleAnimation;
             this.IdleAnimation.Length = 10d;
             this.IdleAnimation.Loop = false;
-            this.IdleAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track);
-            this.Float4Track.add_Target(set_SolidColor2_Color);
+            this.IdleAnimation.Tracks.Add(this.Float4Track);
+            this.Float4Track.Target += set_SolidColor2_Color;
             this.Float4Track.X = this.FloatTrack;
             this.Float4Track.Y = this.FloatTrack1;
             this.Float4Track.Z = this.FloatTrack2;
@@ -169,8 +165,8 @@ namespace Lorsara.UIThemes.MobileBlue
             this.PulseState.Animation = this.PulseAnimation;
             this.PulseAnimation.Length = 0.5;
             this.PulseAnimation.Loop = true;
-            this.PulseAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track1);
-            this.Float4Track1.add_Target(set_SolidColor2_Color);
+            this.PulseAnimation.Tracks.Add(this.Float4Track1);
+            this.Float4Track1.Target += set_SolidColor2_Color;
             this.Float4Track1.X = this.FloatTrack4;
             this.Float4Track1.Y = this.FloatTrack5;
             this.Float4Track1.Z = this.FloatTrack6;
@@ -259,9 +255,8 @@ namespace Lorsara.UIThemes.MobileBlue
 
         public DefaultSliderAppearance()
         {
-            DefaultSliderAppearance _this = this;
             InitializeUX();
-            _this.Update(null, null);
+            Update(null, null);
         }
     }
 }

@@ -42,30 +42,28 @@ namespace Lorsara.UIThemes.MobileBlue
         {
             set
             {
-                if ((object)value == (object)_TextInput) return;
+                if (value == _TextInput) return;
                 if (_TextInput != null)
                 {
-                    ((global::Uno.UI.TextInput)_TextInput).GotFocus -= TextInputGotFocus;
-                    ((global::Uno.UI.TextInput)_TextInput).LostFocus -= TextInputLostFocus;
+                    _TextInput.GotFocus -= TextInputGotFocus;
+                    _TextInput.LostFocus -= TextInputLostFocus;
                 }
                 _TextInput = value;
                 if (_TextInput == null) return;
-                if (!((global::Uno.UI.TextInput)_TextInput).HasTextColor) _TextInput.TextColor = global::Lorsara.UIThemes.MobileBlue.DefaultStyle.VeryDarkGray.Color;
-                ((global::Uno.UI.TextInput)_TextInput).GotFocus += TextInputGotFocus;
-                ((global::Uno.UI.TextInput)_TextInput).LostFocus += TextInputLostFocus;
+                if (!_TextInput.HasTextColor) _TextInput.TextColor = global::Lorsara.UIThemes.MobileBlue.DefaultStyle.VeryDarkGray.Color;
+                _TextInput.GotFocus += TextInputGotFocus;
+                _TextInput.LostFocus += TextInputLostFocus;
             }
         }
         protected override void OnAdded(global::Uno.Scenes.INode parent)
         {
-            DefaultTextInputAppearance _this = this;
             base.OnAdded(parent);
-            _this.TextInput = (parent as global::Uno.UI.TextInput);
+            TextInput = (parent as global::Uno.UI.TextInput);
         }
         protected override void OnRemoved(global::Uno.Scenes.INode parent)
         {
-            DefaultTextInputAppearance _this = this;
             base.OnRemoved(parent);
-            _this.TextInput = null;
+            TextInput = null;
         }
         void TextInputGotFocus(object sender, global::Uno.EventArgs args)
         {
@@ -85,7 +83,6 @@ namespace Lorsara.UIThemes.MobileBlue
         }
         void InitializeUX()
         {
-            DefaultTextInputAppearance _this = this;
             this.Background = new global::Uno.UI.Rectangle();
             this.SolidColor1 = new global::Uno.Drawing.SolidColor();
             this.Stroke1 = new global::Uno.Drawing.Stroke();
@@ -133,14 +130,14 @@ namespace Lorsara.UIThemes.MobileBlue
             var temp14 = new global::Uno.Animations.FloatKeyframe();
             this.FloatTrack12 = new global::Uno.Animations.FloatTrack();
             var temp15 = new global::Uno.Animations.FloatKeyframe();
-            this.Children.Add((global::Uno.UI.Element)this.Background);
-            this.Behaviors.Add((global::Uno.UI.Behavior)this.AnimationManager1);
-            this.Effects.Add((global::Uno.UI.Effect)this.DropShadow1);
+            this.Children.Add(this.Background);
+            this.Behaviors.Add(this.AnimationManager1);
+            this.Effects.Add(this.DropShadow1);
             this.Background.CornerRadius = 2f;
-            this.Background.Fills.Add((global::Uno.Drawing.Brush)this.SolidColor1);
+            this.Background.Fills.Add(this.SolidColor1);
             this.Background.Strokes.Add(this.Stroke1);
             this.Stroke1.Width = 2f;
-            this.Stroke1.Brush = (global::Uno.Drawing.Brush)this.SolidColor2;
+            this.Stroke1.Brush = this.SolidColor2;
             this.SolidColor2.Color = new global::Uno.Float4(0.6f, 0.6f, 0.6f, 1f);
             this.AnimationManager1.StateGroups.Add(this.StateGroup1);
             this.StateGroup1.CurrentState = this.IdleState;
@@ -149,14 +146,14 @@ namespace Lorsara.UIThemes.MobileBlue
             this.IdleState.Animation = this.IdleAnimation;
             this.IdleAnimation.Length = 10d;
             this.IdleAnimation.Loop = false;
-            this.IdleAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track);
-            this.IdleAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track1);
-            this.Float4Track.add_Target(set_SolidColor2_Color);
+            this.IdleAnimation.Tracks.Add(this.Float4Track);
+            this.IdleAnimation.Tracks.Add(this.Float4Track1);
+            this.Float4Track.Target += set_SolidColor2_Color;
             this.Float4Track.X = this.FloatTrack;
             this.Float4Track.Y = this.FloatTrack1;
             this.Float4Track.Z = this.FloatTrack2;
             this.Float4Track.W = this.FloatTrack3;
-            this.Float4Track1.add_Target(set_DropShadow1_Color);
+            this.Float4Track1.Target += set_DropShadow1_Color;
             this.Float4Track1.X = this.FloatTrack4;
             this.Float4Track1.Y = this.FloatTrack5;
             this.Float4Track1.Z = this.FloatTrack6;
@@ -164,14 +161,14 @@ namespace Lorsara.UIThemes.MobileBlue
             this.FocusedState.Animation = this.FocusedAnimation;
             this.FocusedAnimation.Length = 10d;
             this.FocusedAnimation.Loop = false;
-            this.FocusedAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track2);
-            this.FocusedAnimation.Tracks.Add((global::Uno.Animations.Track)this.Float4Track3);
-            this.Float4Track2.add_Target(set_SolidColor2_Color);
+            this.FocusedAnimation.Tracks.Add(this.Float4Track2);
+            this.FocusedAnimation.Tracks.Add(this.Float4Track3);
+            this.Float4Track2.Target += set_SolidColor2_Color;
             this.Float4Track2.X = this.FloatTrack8;
             this.Float4Track2.Y = this.FloatTrack9;
             this.Float4Track2.Z = this.FloatTrack10;
             this.Float4Track2.W = this.FloatTrack11;
-            this.Float4Track3.add_Target(set_DropShadow1_Color);
+            this.Float4Track3.Target += set_DropShadow1_Color;
             this.Float4Track3.X = this.FloatTrack12;
             this.Float4Track3.Y = this.FloatTrack13;
             this.Float4Track3.Z = this.FloatTrack14;
@@ -262,7 +259,6 @@ namespace Lorsara.UIThemes.MobileBlue
 
         public DefaultTextInputAppearance()
         {
-            DefaultTextInputAppearance _this = this;
             InitializeUX();
         }
     }

@@ -49,7 +49,7 @@ namespace Zenladex
 				_draw_e7f372fa.Use();
 				_draw_e7f372fa.Attrib(0, VertexAttributeType.Float2, OnDraw_VertexData_e7f372fa_2_5_3, 8, 0);
 				_draw_e7f372fa.Uniform(1, this.Alpha - Uno.Math.Abs(Uno.Math.Sin((float) Application.Current.FrameTime * 35.3f) * Uno.Math.Cos((float) Application.Current.FrameTime * 24.3f) * Flicker));
-				_draw_e7f372fa.Sampler(2, textures[(int)index]);
+				_draw_e7f372fa.Sampler(2, textures[index]);
 				_draw_e7f372fa.Draw(6, IndexType.UShort, OnDraw_VertexData_e7f372fa_2_5_2);
 			}
 			
