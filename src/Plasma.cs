@@ -27,9 +27,9 @@ namespace Zenladex
 		
 		public float b { get { return _b; } set { _b = value; } }
 		
-		IndexBuffer OnDraw_VertexData_92f0d44f_2_5_2;
-		VertexBuffer OnDraw_VertexData_92f0d44f_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_92f0d44f;
+		IndexBuffer _quadIndices;
+		VertexBuffer _quadVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw;
 		
 		public plasma()
 		{
@@ -47,25 +47,25 @@ namespace Zenladex
 			// Your drawing code:
 			base.OnDraw();
 			var draw_uv = ((float) Application.Current.FrameTime * 2.0f);
-			_draw_92f0d44f.DepthTestEnabled = false;
-			_draw_92f0d44f.LineWidth = 1;
-			_draw_92f0d44f.Use();
-			_draw_92f0d44f.Attrib(0, VertexAttributeType.Float2, OnDraw_VertexData_92f0d44f_2_5_3, 8, 0);
-			_draw_92f0d44f.Uniform(1, this.c);
-			_draw_92f0d44f.Uniform(2, -draw_uv);
-			_draw_92f0d44f.Uniform(3, this.a);
-			_draw_92f0d44f.Uniform(4, this.b);
-			_draw_92f0d44f.Uniform(5, (draw_uv * this.a));
-			_draw_92f0d44f.Uniform(6, this.colorvar);
-			_draw_92f0d44f.Uniform(7, new Float2((Uno.Math.Sin(draw_uv) * 2), (Uno.Math.Cos(draw_uv) * 2)));
-			_draw_92f0d44f.Draw(6, IndexType.UShort, OnDraw_VertexData_92f0d44f_2_5_2);
+			_draw.DepthTestEnabled = false;
+			_draw.LineWidth = 1;
+			_draw.Use();
+			_draw.Attrib(0, VertexAttributeType.Float2, _quadVertices, 8, 0);
+			_draw.Uniform(1, this.c);
+			_draw.Uniform(2, -draw_uv);
+			_draw.Uniform(3, this.a);
+			_draw.Uniform(4, this.b);
+			_draw.Uniform(5, (draw_uv * this.a));
+			_draw.Uniform(6, this.colorvar);
+			_draw.Uniform(7, new Float2((Uno.Math.Sin(draw_uv) * 2), (Uno.Math.Cos(draw_uv) * 2)));
+			_draw.Draw(6, IndexType.UShort, _quadIndices);
 		}
 		
 		void DrawCalls()
 		{
-			OnDraw_VertexData_92f0d44f_2_5_2 = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_92f0d44f_2_5_3 = new VertexBuffer(new Float2[] { new Float2( 0f, 0f ), new Float2( 1f, 0f ), new Float2( 1f, 1f ), new Float2( 0f, 1f ) }.ToBuffer(), BufferUsage.None);
-			_draw_92f0d44f = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(71) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_quadIndices = new IndexBuffer(new ushort[] { 0, 1, 2, 2, 3, 0 }.ToBuffer(), BufferUsage.None);
+			_quadVertices = new VertexBuffer(new Float2[] { new Float2( 0f, 0f ), new Float2( 1f, 0f ), new Float2( 1f, 1f ), new Float2( 0f, 1f ) }.ToBuffer(), BufferUsage.None);
+			_draw = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(71) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
 		}
 	}
 }

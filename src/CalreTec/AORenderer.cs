@@ -2,14 +2,14 @@ namespace Lorsara.CalreTec
 {
     internal class AORenderer
     {
-        Uno.Graphics.IndexBuffer Draw_VertexData_f61177cd_2_5_2;
-        Uno.Graphics.VertexBuffer Draw_VertexData_f61177cd_2_5_3;
-        Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_f61177cd;
+        Uno.Graphics.IndexBuffer _quadIndices;
+        Uno.Graphics.VertexBuffer _quadVertices;
+        Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw;
         void init_DrawCalls()
         {
-            Draw_VertexData_f61177cd_2_5_2 = new Uno.Graphics.IndexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new ushort[]{0,1,2,2,3,0}), Uno.Graphics.BufferUsage.Immutable);
-            Draw_VertexData_f61177cd_2_5_3 = new Uno.Graphics.VertexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new Uno.Float2[]{new Uno.Float2(0f,0f),new Uno.Float2(1f,0f),new Uno.Float2(1f,1f),new Uno.Float2(0f,1f)}), Uno.Graphics.BufferUsage.Immutable);
-            _draw_f61177cd = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get(57));
+            _quadIndices = new Uno.Graphics.IndexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new ushort[]{0,1,2,2,3,0}), Uno.Graphics.BufferUsage.Immutable);
+            _quadVertices = new Uno.Graphics.VertexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new Uno.Float2[]{new Uno.Float2(0f,0f),new Uno.Float2(1f,0f),new Uno.Float2(1f,1f),new Uno.Float2(0f,1f)}), Uno.Graphics.BufferUsage.Immutable);
+            _draw = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get(57));
         }
         [Uno.Designer.Color]
         Uno.Float3 _Color;
@@ -83,59 +83,59 @@ namespace Lorsara.CalreTec
         }
         public void Draw(GBuffer buffer)
         {
-            _draw_f61177cd.BlendEnabled = true;
-            _draw_f61177cd.BlendSrcRgb = Uno.Graphics.BlendOperand.Zero;
-            _draw_f61177cd.BlendSrcAlpha = Uno.Graphics.BlendOperand.Zero;
-            _draw_f61177cd.BlendDstRgb = Uno.Graphics.BlendOperand.SrcColor;
-            _draw_f61177cd.BlendDstAlpha = Uno.Graphics.BlendOperand.SrcColor;
-            _draw_f61177cd.DepthTestEnabled = false;
-            _draw_f61177cd.WriteAlpha = false;
-            _draw_f61177cd.WriteDepth = false;
-            _draw_f61177cd.LineWidth = 1f;
-            _draw_f61177cd.Use();
-            _draw_f61177cd.Attrib(
-                (int)0,
+            _draw.BlendEnabled = true;
+            _draw.BlendSrcRgb = Uno.Graphics.BlendOperand.Zero;
+            _draw.BlendSrcAlpha = Uno.Graphics.BlendOperand.Zero;
+            _draw.BlendDstRgb = Uno.Graphics.BlendOperand.SrcColor;
+            _draw.BlendDstAlpha = Uno.Graphics.BlendOperand.SrcColor;
+            _draw.DepthTestEnabled = false;
+            _draw.WriteAlpha = false;
+            _draw.WriteDepth = false;
+            _draw.LineWidth = 1f;
+            _draw.Use();
+            _draw.Attrib(
+                0,
                 Uno.Graphics.VertexAttributeType.Float2,
-                Draw_VertexData_f61177cd_2_5_3,
+                _quadVertices,
                 8,
                 0);
-            _draw_f61177cd.Uniform(
-                (int)1,
-                new Uno.Float2(Uno.Scenes.Context.Viewport.Size.X, (float)Uno.Scenes.Context.Viewport.Size.Y));
-            _draw_f61177cd.Uniform(
-                (int)2,
+            _draw.Uniform(
+                1,
+                new Uno.Float2(Uno.Scenes.Context.Viewport.Size.X, Uno.Scenes.Context.Viewport.Size.Y));
+            _draw.Uniform(
+                2,
                 buffer.NormalDepth.Near);
-            _draw_f61177cd.Uniform(
-                (int)3,
+            _draw.Uniform(
+                3,
                 buffer.NormalDepth.Far);
-            _draw_f61177cd.Uniform(
-                (int)4,
+            _draw.Uniform(
+                4,
                 this.Radius);
-            _draw_f61177cd.Uniform(
-                (int)5,
+            _draw.Uniform(
+                5,
                 this.MaxScreenRadius);
-            _draw_f61177cd.Uniform(
-                (int)6,
+            _draw.Uniform(
+                6,
                 new Uno.Float2(1f, Uno.Scenes.Context.Viewport.Size.Ratio));
-            _draw_f61177cd.Uniform(
-                (int)7,
+            _draw.Uniform(
+                7,
                 this.Bias);
-            _draw_f61177cd.Uniform(
-                (int)8,
+            _draw.Uniform(
+                8,
                 this.Eps);
-            _draw_f61177cd.Uniform(
-                (int)9,
+            _draw.Uniform(
+                9,
                 this.Multiplier);
-            _draw_f61177cd.Uniform(
-                (int)10,
+            _draw.Uniform(
+                10,
                 this.Exponent);
-            _draw_f61177cd.Sampler(
-                (int)11,
+            _draw.Sampler(
+                11,
                 buffer.NormalDepth.Texture);
-            _draw_f61177cd.Draw(
-                (int)6,
+            _draw.Draw(
+                6,
                 Uno.Graphics.IndexType.UShort,
-                Draw_VertexData_f61177cd_2_5_2);
+                _quadIndices);
         }
         public AORenderer()
         {

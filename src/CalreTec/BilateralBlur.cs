@@ -2,14 +2,14 @@ namespace Lorsara.CalreTec
 {
     internal class BilateralBlur
     {
-        Uno.Graphics.IndexBuffer Draw_VertexData_1dd1908_2_5_2;
-        Uno.Graphics.VertexBuffer Draw_VertexData_1dd1908_2_5_3;
-        Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_1dd1908;
+        Uno.Graphics.IndexBuffer _quadIndices;
+        Uno.Graphics.VertexBuffer _quadVertices;
+        Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw;
         void init_DrawCalls()
         {
-            Draw_VertexData_1dd1908_2_5_2 = new Uno.Graphics.IndexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new ushort[]{0,1,2,2,3,0}), Uno.Graphics.BufferUsage.Immutable);
-            Draw_VertexData_1dd1908_2_5_3 = new Uno.Graphics.VertexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new Uno.Float2[]{new Uno.Float2(0f,0f),new Uno.Float2(1f,0f),new Uno.Float2(1f,1f),new Uno.Float2(0f,1f)}), Uno.Graphics.BufferUsage.Immutable);
-            _draw_1dd1908 = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get(58));
+            _quadIndices = new Uno.Graphics.IndexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new ushort[]{0,1,2,2,3,0}), Uno.Graphics.BufferUsage.Immutable);
+            _quadVertices = new Uno.Graphics.VertexBuffer(Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer(new Uno.Float2[]{new Uno.Float2(0f,0f),new Uno.Float2(1f,0f),new Uno.Float2(1f,1f),new Uno.Float2(0f,1f)}), Uno.Graphics.BufferUsage.Immutable);
+            _draw = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get(58));
         }
         [Uno.Designer.Range(0f, 10f)]
         float _NormalEffect;
@@ -40,60 +40,54 @@ namespace Lorsara.CalreTec
         public void Draw(GBuffer buffer, Uno.Graphics.Texture2D input)
         {
             var viewport = Uno.Scenes.Context.Viewport.Size;
-            var inputTexture = input;
-            var normalDepthTexture = buffer.NormalDepth.Texture;
-            var depthEffect = this.DepthEffect;
-            var normalEffect = this.NormalEffect;
-            var near = buffer.NormalDepth.Near;
-            var far = buffer.NormalDepth.Far;
-            _draw_1dd1908.LineWidth = 1f;
-            _draw_1dd1908.Use();
-            _draw_1dd1908.Attrib(
-                (int)0,
+            _draw.LineWidth = 1f;
+            _draw.Use();
+            _draw.Attrib(
+                0,
                 Uno.Graphics.VertexAttributeType.Float2,
-                Draw_VertexData_1dd1908_2_5_3,
+                _quadVertices,
                 8,
                 0);
-            _draw_1dd1908.Uniform(
-                (int)1,
+            _draw.Uniform(
+                1,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * -3f);
-            _draw_1dd1908.Uniform(
-                (int)2,
+            _draw.Uniform(
+                2,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * -2f);
-            _draw_1dd1908.Uniform(
-                (int)3,
+            _draw.Uniform(
+                3,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * -1f);
-            _draw_1dd1908.Uniform(
-                (int)4,
+            _draw.Uniform(
+                4,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)));
-            _draw_1dd1908.Uniform(
-                (int)5,
+            _draw.Uniform(
+                5,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * 2f);
-            _draw_1dd1908.Uniform(
-                (int)6,
+            _draw.Uniform(
+                6,
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * 3f);
-            _draw_1dd1908.Uniform(
-                (int)7,
-                near);
-            _draw_1dd1908.Uniform(
-                (int)8,
-                far);
-            _draw_1dd1908.Uniform(
-                (int)9,
-                depthEffect);
-            _draw_1dd1908.Uniform(
-                (int)10,
-                normalEffect);
-            _draw_1dd1908.Sampler(
-                (int)11,
-                inputTexture);
-            _draw_1dd1908.Sampler(
-                (int)12,
-                normalDepthTexture);
-            _draw_1dd1908.Draw(
-                (int)6,
+            _draw.Uniform(
+                7,
+                buffer.NormalDepth.Near);
+            _draw.Uniform(
+                8,
+                buffer.NormalDepth.Far);
+            _draw.Uniform(
+                9,
+                this.DepthEffect);
+            _draw.Uniform(
+                10,
+                this.NormalEffect);
+            _draw.Sampler(
+                11,
+                input);
+            _draw.Sampler(
+                12,
+                buffer.NormalDepth.Texture);
+            _draw.Draw(
+                6,
                 Uno.Graphics.IndexType.UShort,
-                Draw_VertexData_1dd1908_2_5_2);
+                _quadIndices);
         }
         public BilateralBlur()
         {

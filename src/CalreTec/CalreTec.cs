@@ -475,12 +475,12 @@ namespace Lorsara.CalreTec
 
 		void ClearColor ()
 		{
-			_draw_47583a2b.DepthTestEnabled = false;
-			_draw_47583a2b.WriteDepth = false;
-			_draw_47583a2b.LineWidth = 1.0f;
-			_draw_47583a2b.Use ();
-			_draw_47583a2b.Attrib (0, VertexAttributeType.Float2, ClearColor_VertexData_47583a2b_2_5_3, 8, 0);
-			_draw_47583a2b.Draw (6, IndexType.UShort, ClearColor_VertexData_47583a2b_2_5_2);
+			_drawClearColor.DepthTestEnabled = false;
+			_drawClearColor.WriteDepth = false;
+			_drawClearColor.LineWidth = 1.0f;
+			_drawClearColor.Use ();
+			_drawClearColor.Attrib (0, VertexAttributeType.Float2, _clearColorVertices, 8, 0);
+			_drawClearColor.Draw (6, IndexType.UShort, _clearColorIndices);
 		}
 
 
@@ -500,17 +500,17 @@ namespace Lorsara.CalreTec
 		void MultiplyDiffuse ()
 		{
 
-			_draw_2d074001.BlendEnabled = true;
-			_draw_2d074001.BlendSrcRgb = BlendOperand.DstColor;
-			_draw_2d074001.BlendSrcAlpha = BlendOperand.DstColor;
-			_draw_2d074001.BlendDstRgb = BlendOperand.Zero;
-			_draw_2d074001.BlendDstAlpha = BlendOperand.Zero;
-			_draw_2d074001.DepthTestEnabled = false;
-			_draw_2d074001.LineWidth = 1.0f;
-			_draw_2d074001.Use ();
-			_draw_2d074001.Attrib (0, VertexAttributeType.Float2, MultiplyDiffuse_VertexData_2d074001_2_5_3, 8, 0);
-			_draw_2d074001.Sampler (1, _gBuffer.DiffuseShininess.Texture);
-			_draw_2d074001.Draw (6, IndexType.UShort, MultiplyDiffuse_VertexData_2d074001_2_5_2);
+			_drawMultiplyDiffuse.BlendEnabled = true;
+			_drawMultiplyDiffuse.BlendSrcRgb = BlendOperand.DstColor;
+			_drawMultiplyDiffuse.BlendSrcAlpha = BlendOperand.DstColor;
+			_drawMultiplyDiffuse.BlendDstRgb = BlendOperand.Zero;
+			_drawMultiplyDiffuse.BlendDstAlpha = BlendOperand.Zero;
+			_drawMultiplyDiffuse.DepthTestEnabled = false;
+			_drawMultiplyDiffuse.LineWidth = 1.0f;
+			_drawMultiplyDiffuse.Use ();
+			_drawMultiplyDiffuse.Attrib (0, VertexAttributeType.Float2, _multiplyDiffuseVertices, 8, 0);
+			_drawMultiplyDiffuse.Sampler (1, _gBuffer.DiffuseShininess.Texture);
+			_drawMultiplyDiffuse.Draw (6, IndexType.UShort, _multiplyDiffuseIndices);
 		}
 
 
@@ -522,16 +522,16 @@ namespace Lorsara.CalreTec
 
 			var t = 1.5f;
 
-			_draw_995fbf78.WriteAlpha = false;
-			_draw_995fbf78.LineWidth = 1.0f;
-			_draw_995fbf78.Use ();
-			_draw_995fbf78.Attrib (0, VertexAttributeType.Float2, BlitBlur_VertexData_995fbf78_2_5_3, 8, 0);
-			_draw_995fbf78.Uniform (1, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, 1));
-			_draw_995fbf78.Uniform (2, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, 1));
-			_draw_995fbf78.Uniform (3, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, -1));
-			_draw_995fbf78.Uniform (4, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, -1));
-			_draw_995fbf78.Sampler (5, texture, SamplerState.LinearClamp);
-			_draw_995fbf78.Draw (6, IndexType.UShort, BlitBlur_VertexData_995fbf78_2_5_2);
+			_drawBlitBlur.WriteAlpha = false;
+			_drawBlitBlur.LineWidth = 1.0f;
+			_drawBlitBlur.Use ();
+			_drawBlitBlur.Attrib (0, VertexAttributeType.Float2, _blitBlurVertices, 8, 0);
+			_drawBlitBlur.Uniform (1, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, 1));
+			_drawBlitBlur.Uniform (2, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, 1));
+			_drawBlitBlur.Uniform (3, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (-1, -1));
+			_drawBlitBlur.Uniform (4, new Float2 (t / texture.Size.X, t / texture.Size.Y) * new Float2 (1, -1));
+			_drawBlitBlur.Sampler (5, texture, SamplerState.LinearClamp);
+			_drawBlitBlur.Draw (6, IndexType.UShort, _blitBlurIndices);
 		}
 
 
@@ -541,16 +541,16 @@ namespace Lorsara.CalreTec
 		void BlitBlend (Texture2D texture, float mul)
 		{
 
-			_draw_bbd1d40e.BlendEnabled = true;
-			_draw_bbd1d40e.BlendSrcRgb = BlendOperand.SrcColor;
-			_draw_bbd1d40e.BlendSrcAlpha = BlendOperand.SrcColor;
-			_draw_bbd1d40e.WriteAlpha = false;
-			_draw_bbd1d40e.LineWidth = 1.0f;
-			_draw_bbd1d40e.Use ();
-			_draw_bbd1d40e.Attrib (0, VertexAttributeType.Float2, BlitBlend_VertexData_bbd1d40e_2_5_3, 8, 0);
-			_draw_bbd1d40e.Uniform (1, mul);
-			_draw_bbd1d40e.Sampler (2, texture, SamplerState.LinearClamp);
-			_draw_bbd1d40e.Draw (6, IndexType.UShort, BlitBlend_VertexData_bbd1d40e_2_5_2);
+			_drawBlitBlend.BlendEnabled = true;
+			_drawBlitBlend.BlendSrcRgb = BlendOperand.SrcColor;
+			_drawBlitBlend.BlendSrcAlpha = BlendOperand.SrcColor;
+			_drawBlitBlend.WriteAlpha = false;
+			_drawBlitBlend.LineWidth = 1.0f;
+			_drawBlitBlend.Use ();
+			_drawBlitBlend.Attrib (0, VertexAttributeType.Float2, _blitBlendVertices, 8, 0);
+			_drawBlitBlend.Uniform (1, mul);
+			_drawBlitBlend.Sampler (2, texture, SamplerState.LinearClamp);
+			_drawBlitBlend.Draw (6, IndexType.UShort, _blitBlendIndices);
 
 		}
 
@@ -561,12 +561,12 @@ namespace Lorsara.CalreTec
 		void Blit (Texture2D texture, bool writeAlpha)
 		{
 
-			_draw_16be9abb.WriteAlpha = writeAlpha;
-			_draw_16be9abb.LineWidth = 1.0f;
-			_draw_16be9abb.Use ();
-			_draw_16be9abb.Attrib (0, VertexAttributeType.Float2, Blit_VertexData_16be9abb_2_5_3, 8, 0);
-			_draw_16be9abb.Sampler (1, texture, SamplerState.LinearClamp);
-			_draw_16be9abb.Draw (6, IndexType.UShort, Blit_VertexData_16be9abb_2_5_2);
+			_drawBlit.WriteAlpha = writeAlpha;
+			_drawBlit.LineWidth = 1.0f;
+			_drawBlit.Use ();
+			_drawBlit.Attrib (0, VertexAttributeType.Float2, _blitVertices, 8, 0);
+			_drawBlit.Sampler (1, texture, SamplerState.LinearClamp);
+			_drawBlit.Draw (6, IndexType.UShort, _blitIndices);
 		}
 
 
@@ -576,50 +576,50 @@ namespace Lorsara.CalreTec
 		void DirectionalBlur (Texture2D tex, Float2 dir)
 		{
 
-			_draw_c8d8ab4d.DepthTestEnabled = false;
-			_draw_c8d8ab4d.WriteDepth = false;
-			_draw_c8d8ab4d.LineWidth = 1.0f;
-			_draw_c8d8ab4d.Use ();
-			_draw_c8d8ab4d.Attrib (0, VertexAttributeType.Float2, DirectionalBlur_VertexData_c8d8ab4d_2_5_3, 8, 0);
-			_draw_c8d8ab4d.Uniform (1, new Float2 (dir.X / tex.Size.X, dir.Y / tex.Size.Y));
-			_draw_c8d8ab4d.Sampler (2, tex);
-			_draw_c8d8ab4d.Draw (6, IndexType.UShort, DirectionalBlur_VertexData_c8d8ab4d_2_5_2);
+			_drawDirectionalBlur.DepthTestEnabled = false;
+			_drawDirectionalBlur.WriteDepth = false;
+			_drawDirectionalBlur.LineWidth = 1.0f;
+			_drawDirectionalBlur.Use ();
+			_drawDirectionalBlur.Attrib (0, VertexAttributeType.Float2, _directionalBlurVertices, 8, 0);
+			_drawDirectionalBlur.Uniform (1, new Float2 (dir.X / tex.Size.X, dir.Y / tex.Size.Y));
+			_drawDirectionalBlur.Sampler (2, tex);
+			_drawDirectionalBlur.Draw (6, IndexType.UShort, _directionalBlurIndices);
 		}
 		#endregion
 		#region "ClearColor"
-		Uno.Graphics.IndexBuffer ClearColor_VertexData_47583a2b_2_5_2;
-		Uno.Graphics.VertexBuffer ClearColor_VertexData_47583a2b_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_47583a2b;
+		Uno.Graphics.IndexBuffer _clearColorIndices;
+		Uno.Graphics.VertexBuffer _clearColorVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawClearColor;
 
 		#endregion
 		#region "MultiplyDiffuse"
-		Uno.Graphics.IndexBuffer MultiplyDiffuse_VertexData_2d074001_2_5_2;
-		Uno.Graphics.VertexBuffer MultiplyDiffuse_VertexData_2d074001_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_2d074001;
+		Uno.Graphics.IndexBuffer _multiplyDiffuseIndices;
+		Uno.Graphics.VertexBuffer _multiplyDiffuseVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawMultiplyDiffuse;
 
 		#endregion
 		#region "BlitBlur"
-		Uno.Graphics.IndexBuffer BlitBlur_VertexData_995fbf78_2_5_2;
-		Uno.Graphics.VertexBuffer BlitBlur_VertexData_995fbf78_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_995fbf78;
+		Uno.Graphics.IndexBuffer _blitBlurIndices;
+		Uno.Graphics.VertexBuffer _blitBlurVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawBlitBlur;
 
 		#endregion
 		#region "BlitBlend"
-		Uno.Graphics.IndexBuffer BlitBlend_VertexData_bbd1d40e_2_5_2;
-		Uno.Graphics.VertexBuffer BlitBlend_VertexData_bbd1d40e_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_bbd1d40e;
+		Uno.Graphics.IndexBuffer _blitBlendIndices;
+		Uno.Graphics.VertexBuffer _blitBlendVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawBlitBlend;
 
 		#endregion
 		#region "Blit"
-		Uno.Graphics.IndexBuffer Blit_VertexData_16be9abb_2_5_2;
-		Uno.Graphics.VertexBuffer Blit_VertexData_16be9abb_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_16be9abb;
+		Uno.Graphics.IndexBuffer _blitIndices;
+		Uno.Graphics.VertexBuffer _blitVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawBlit;
 
 		#endregion
 		#region "DirectionalBlur"
-		Uno.Graphics.IndexBuffer DirectionalBlur_VertexData_c8d8ab4d_2_5_2;
-		Uno.Graphics.VertexBuffer DirectionalBlur_VertexData_c8d8ab4d_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_c8d8ab4d;
+		Uno.Graphics.IndexBuffer _directionalBlurIndices;
+		Uno.Graphics.VertexBuffer _directionalBlurVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawDirectionalBlur;
 		#endregion
 
 		void init_DrawCalls ()
@@ -628,9 +628,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				ClearColor_VertexData_47583a2b_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				ClearColor_VertexData_47583a2b_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_47583a2b = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (65));
+				_clearColorIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_clearColorVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawClearColor = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (65));
 			}
 
 			#endregion
@@ -638,9 +638,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				MultiplyDiffuse_VertexData_2d074001_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				MultiplyDiffuse_VertexData_2d074001_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_2d074001 = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (66));
+				_multiplyDiffuseIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_multiplyDiffuseVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawMultiplyDiffuse = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (66));
 			}
 
 			#endregion
@@ -648,9 +648,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				BlitBlur_VertexData_995fbf78_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				BlitBlur_VertexData_995fbf78_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_995fbf78 = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (67));
+				_blitBlurIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_blitBlurVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawBlitBlur = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (67));
 			}
 
 			#endregion
@@ -658,9 +658,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				BlitBlend_VertexData_bbd1d40e_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				BlitBlend_VertexData_bbd1d40e_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_bbd1d40e = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (68));
+				_blitBlendIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_blitBlendVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawBlitBlend = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (68));
 			}
 
 			#endregion
@@ -668,9 +668,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				Blit_VertexData_16be9abb_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				Blit_VertexData_16be9abb_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_16be9abb = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (69));
+				_blitIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_blitVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawBlit = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (69));
 			}
 
 			#endregion
@@ -678,9 +678,9 @@ namespace Lorsara.CalreTec
 			{
 				var f = new Float2[] {new Float2 (0,0),new Float2(1,0),new Float2(1,1),new Float2(0,1)};
 				var i = new ushort[] {0,1,2,2,3,0};
-				DirectionalBlur_VertexData_c8d8ab4d_2_5_2 = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
-				DirectionalBlur_VertexData_c8d8ab4d_2_5_3 = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
-				_draw_c8d8ab4d = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (70));
+				_directionalBlurIndices = new Uno.Graphics.IndexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (i), Uno.Graphics.BufferUsage.None);
+				_directionalBlurVertices = new Uno.Graphics.VertexBuffer (Uno.Runtime.Implementation.Internal.BufferConverters.ToBuffer (f), Uno.Graphics.BufferUsage.None);
+				_drawDirectionalBlur = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall ((Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram)Uno.Runtime.Implementation.Internal.BundleRegistry.Get (70));
 			}
 			#endregion
 		}

@@ -91,21 +91,21 @@ namespace Zenladex
 		[Group("First overlay"), DesignerName("Color"), Color] Float4 _OverlayColor;
 		[Group("First overlay"), DesignerName("Flicker"), Color] float  _OverlayFlicker;
 
-		IndexBuffer OnDraw_VertexData_e7f372db_2_5_2;
-		VertexBuffer OnDraw_VertexData_e7f372db_2_5_3;
-		IndexBuffer OnDraw_VertexData_e7f372fa_2_5_2;
-		VertexBuffer OnDraw_VertexData_e7f372fa_2_5_3;
-		IndexBuffer OnDraw_VertexData_e7f3731d_2_5_2;
-		VertexBuffer OnDraw_VertexData_e7f3731d_2_5_3;
-		IndexBuffer OnDraw_VertexData_e7f3733c_2_5_2;
-		VertexBuffer OnDraw_VertexData_e7f3733c_2_5_3;
-		IndexBuffer OnDraw_VertexData_e7f3735f_2_5_2;
-		VertexBuffer OnDraw_VertexData_e7f3735f_2_5_3;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_e7f372db;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_e7f372fa;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_e7f3731d;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_e7f3733c;
-		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _draw_e7f3735f;
+		IndexBuffer _distortionIndices;
+		VertexBuffer _distortionVertices;
+		IndexBuffer _imageOverlayIndices;
+		VertexBuffer _imageOverlayVertices;
+		IndexBuffer _colorOverlayIndices;
+		VertexBuffer _colorOverlayVertices;
+		IndexBuffer _scanlinesIndices;
+		VertexBuffer _scanlinesVertices;
+		IndexBuffer _vignetteIndices;
+		VertexBuffer _vignetteVertices;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawDistortion;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawImageOverlay;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawColorOverlay;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawScanlines;
+		Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall _drawVignette;
 
 		void DrawCalls()
 		{
@@ -120,21 +120,21 @@ namespace Zenladex
 				2, 3, 0
 			};
 
-			OnDraw_VertexData_e7f372db_2_5_2 = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f372db_2_5_3 = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f372fa_2_5_2 = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f372fa_2_5_3 = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3731d_2_5_2 = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3731d_2_5_3 = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3733c_2_5_2 = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3733c_2_5_3 = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3735f_2_5_2 = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
-			OnDraw_VertexData_e7f3735f_2_5_3 = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
-			_draw_e7f372db = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(72) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
-			_draw_e7f372fa = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(73) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
-			_draw_e7f3731d = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(74) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
-			_draw_e7f3733c = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(75) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
-			_draw_e7f3735f = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(76) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_distortionIndices = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
+			_distortionVertices = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
+			_imageOverlayIndices = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
+			_imageOverlayVertices = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
+			_colorOverlayIndices = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
+			_colorOverlayVertices = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
+			_scanlinesIndices = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
+			_scanlinesVertices = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
+			_vignetteIndices = new IndexBuffer(o.ToBuffer(), BufferUsage.None);
+			_vignetteVertices = new VertexBuffer(c.ToBuffer(), BufferUsage.None);
+			_drawDistortion = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(72) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_drawImageOverlay = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(73) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_drawColorOverlay = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(74) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_drawScanlines = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(75) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
+			_drawVignette = new Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLDrawCall(Uno.Runtime.Implementation.Internal.BundleRegistry.Get(76) as Uno.Runtime.Implementation.ShaderBackends.OpenGL.GLProgram);
 		}
 	}
 }

@@ -96,14 +96,14 @@ namespace Uno.UI.Effects
 			origin += _offset;
 			if (this is DropShadow)
 			{
-				_draw_e4150589.BlendEnabled = true;
-				_draw_e4150589.BlendSrcRgb = BlendOperand.SrcAlpha;
-				_draw_e4150589.BlendDstRgb = BlendOperand.InvSrcAlpha;
-				_draw_e4150589.BlendDstAlpha = BlendOperand.InvSrcAlpha;
-				_draw_e4150589.DepthTestEnabled = false;
-				_draw_e4150589.LineWidth = 1.0f;
-				_draw_e4150589.Use(); _draw_e4150589.Attrib(0, VertexAttributeType.Float2, BlitBlur_VertexData_e4150589_2_5_3, 8, 0); _draw_e4150589.Uniform(1, (bg.Framebuffer.Size / Context.ResolutionMultiplier).X); _draw_e4150589.Uniform(2, origin.X); _draw_e4150589.Uniform(3, Context.VirtualResolution.X); _draw_e4150589.Uniform(4, (bg.Framebuffer.Size / Context.ResolutionMultiplier).Y); _draw_e4150589.Uniform(5, origin.Y); _draw_e4150589.Uniform(6, Context.VirtualResolution.Y); _draw_e4150589.Uniform(7, ((DropShadow)this).Color.W); _draw_e4150589.Uniform(8, ((DropShadow)this).Multiplier); _draw_e4150589.Uniform(9, new Float3(((DropShadow)this).Color.X, ((DropShadow)this).Color.Y, ((DropShadow)this).Color.Z)); _draw_e4150589.Sampler(10, blur.Framebuffer.ColorBuffer, SamplerState.LinearClamp);
-_draw_e4150589.Draw(6, IndexType.UShort, BlitBlur_VertexData_e4150589_2_5_2);
+				_drawBlitBlur.BlendEnabled = true;
+				_drawBlitBlur.BlendSrcRgb = BlendOperand.SrcAlpha;
+				_drawBlitBlur.BlendDstRgb = BlendOperand.InvSrcAlpha;
+				_drawBlitBlur.BlendDstAlpha = BlendOperand.InvSrcAlpha;
+				_drawBlitBlur.DepthTestEnabled = false;
+				_drawBlitBlur.LineWidth = 1.0f;
+				_drawBlitBlur.Use(); _drawBlitBlur.Attrib(0, VertexAttributeType.Float2, _blitBlurVertices, 8, 0); _drawBlitBlur.Uniform(1, (bg.Framebuffer.Size / Context.ResolutionMultiplier).X); _drawBlitBlur.Uniform(2, origin.X); _drawBlitBlur.Uniform(3, Context.VirtualResolution.X); _drawBlitBlur.Uniform(4, (bg.Framebuffer.Size / Context.ResolutionMultiplier).Y); _drawBlitBlur.Uniform(5, origin.Y); _drawBlitBlur.Uniform(6, Context.VirtualResolution.Y); _drawBlitBlur.Uniform(7, ((DropShadow)this).Color.W); _drawBlitBlur.Uniform(8, ((DropShadow)this).Multiplier); _drawBlitBlur.Uniform(9, new Float3(((DropShadow)this).Color.X, ((DropShadow)this).Color.Y, ((DropShadow)this).Color.Z)); _drawBlitBlur.Sampler(10, blur.Framebuffer.ColorBuffer, SamplerState.LinearClamp);
+_drawBlitBlur.Draw(6, IndexType.UShort, _blitBlurIndices);
 			}
 		}
 
@@ -147,10 +147,10 @@ _draw_e4150589.Draw(6, IndexType.UShort, BlitBlur_VertexData_e4150589_2_5_2);
 		{
 			var d = new Float2(dir.X / tex.Size.X, dir.Y / tex.Size.Y) * Math.Sqrt(BlurAmount);
 			{
-				_draw_e0f1f379.DepthTestEnabled = false;
-				_draw_e0f1f379.LineWidth = 1.0f;
-				_draw_e0f1f379.Use(); _draw_e0f1f379.Attrib(0, VertexAttributeType.Float2, DirectionalBlur_VertexData_e0f1f379_2_5_3, 8, 0); _draw_e0f1f379.Uniform(1, d * 1.407333f); _draw_e0f1f379.Uniform(2, d * 3.294215f); _draw_e0f1f379.Sampler(3, tex, SamplerState.LinearClamp);
-_draw_e0f1f379.Draw(6, IndexType.UShort, DirectionalBlur_VertexData_e0f1f379_2_5_2);
+				_drawDirectionalBlur.DepthTestEnabled = false;
+				_drawDirectionalBlur.LineWidth = 1.0f;
+				_drawDirectionalBlur.Use(); _drawDirectionalBlur.Attrib(0, VertexAttributeType.Float2, _directionalBlurVertices, 8, 0); _drawDirectionalBlur.Uniform(1, d * 1.407333f); _drawDirectionalBlur.Uniform(2, d * 3.294215f); _drawDirectionalBlur.Sampler(3, tex, SamplerState.LinearClamp);
+_drawDirectionalBlur.Draw(6, IndexType.UShort, _directionalBlurIndices);
 			}
 		}
 
@@ -159,22 +159,22 @@ void init_DrawCalls()
 {
 Float2[] position = new Float2[] { new Float2(0f, 0f), new Float2(1f, 0f), new Float2(1f, 1f), new Float2(0f, 1f) };
 ushort[] tris = new ushort[] { 0, 1, 2, 2, 3, 0 };
-BlitBlur_VertexData_e4150589_2_5_2 = new IndexBuffer(BufferConverters.ToBuffer(tris), BufferUsage.None);
-BlitBlur_VertexData_e4150589_2_5_3 = new VertexBuffer(BufferConverters.ToBuffer(position), BufferUsage.None);
-DirectionalBlur_VertexData_e0f1f379_2_5_2 = new IndexBuffer(BufferConverters.ToBuffer(tris), BufferUsage.None);
-DirectionalBlur_VertexData_e0f1f379_2_5_3 = new VertexBuffer(BufferConverters.ToBuffer(position), BufferUsage.None);
-_draw_e4150589 = new GLDrawCall((GLProgram)BundleRegistry.Get(37));
-_draw_e0f1f379 = new GLDrawCall((GLProgram)BundleRegistry.Get(38));
+_blitBlurIndices = new IndexBuffer(BufferConverters.ToBuffer(tris), BufferUsage.None);
+_blitBlurVertices = new VertexBuffer(BufferConverters.ToBuffer(position), BufferUsage.None);
+_directionalBlurIndices = new IndexBuffer(BufferConverters.ToBuffer(tris), BufferUsage.None);
+_directionalBlurVertices = new VertexBuffer(BufferConverters.ToBuffer(position), BufferUsage.None);
+_drawBlitBlur = new GLDrawCall((GLProgram)BundleRegistry.Get(37));
+_drawDirectionalBlur = new GLDrawCall((GLProgram)BundleRegistry.Get(38));
 }
 }
 
-		IndexBuffer BlitBlur_VertexData_e4150589_2_5_2;
-		VertexBuffer BlitBlur_VertexData_e4150589_2_5_3;
-		IndexBuffer DirectionalBlur_VertexData_e0f1f379_2_5_2;
-		VertexBuffer DirectionalBlur_VertexData_e0f1f379_2_5_3;
-		GLDrawCall _draw_e4150589;
+		IndexBuffer _blitBlurIndices;
+		VertexBuffer _blitBlurVertices;
+		IndexBuffer _directionalBlurIndices;
+		VertexBuffer _directionalBlurVertices;
+		GLDrawCall _drawBlitBlur;
 
-		GLDrawCall _draw_e0f1f379;
+		GLDrawCall _drawDirectionalBlur;
 		protected BlurBase()
         {
 			_blurAmount = 0.1f;
