@@ -38,7 +38,7 @@ namespace Zenladex
 			_nodes = new Uno.Collections.List<INode>();
 		}
 		
-		public void ApplyStyle(object foo)
+		public void ApplyStyle(object target)
 		{
 		}
 		

@@ -46,18 +46,18 @@ namespace Zenladex
 		{
 			// Your drawing code:
 			base.OnDraw();
-			var draw_uv = ((float) Application.Current.FrameTime * 2.0f);
+			var time = ((float) Application.Current.FrameTime * 2.0f);
 			_draw.DepthTestEnabled = false;
 			_draw.LineWidth = 1;
 			_draw.Use();
 			_draw.Attrib(0, VertexAttributeType.Float2, _quadVertices, 8, 0);
 			_draw.Uniform(1, this.c);
-			_draw.Uniform(2, -draw_uv);
+			_draw.Uniform(2, -time);
 			_draw.Uniform(3, this.a);
 			_draw.Uniform(4, this.b);
-			_draw.Uniform(5, (draw_uv * this.a));
+			_draw.Uniform(5, (time * this.a));
 			_draw.Uniform(6, this.colorvar);
-			_draw.Uniform(7, new Float2((Uno.Math.Sin(draw_uv) * 2), (Uno.Math.Cos(draw_uv) * 2)));
+			_draw.Uniform(7, new Float2((Uno.Math.Sin(time) * 2), (Uno.Math.Cos(time) * 2)));
 			_draw.Draw(6, IndexType.UShort, _quadIndices);
 		}
 		

@@ -36,9 +36,9 @@ public class DemoTests
 		Step(110, 178);
 		Assert.Equal(new[] { 0, 1 }, new[] { Count(32), Count(71) });
 		var plasma = DrawLog.Draws.Single(d => d.Program == 71).Uniforms;
-		float uv = 17.8f * 2;
-		Assert.Equal(new object[] { -uv, uv * 2 }, new[] { plasma["c"], plasma["f"] });
-		Assert.Equal(new Float2(Math.Sin(uv) * 2, Math.Cos(uv) * 2), plasma["h"]);
+		float time = 17.8f * 2;
+		Assert.Equal(new object[] { -time, time * 2 }, new[] { plasma["c"], plasma["f"] });
+		Assert.Equal(new Float2(Math.Sin(time) * 2, Math.Cos(time) * 2), plasma["h"]);
 
 		Step(178, 200);
 		Assert.Equal(new[] { 2, 1, 0 }, new[] { Count(32), Count(62), Count(71) });

@@ -278,9 +278,8 @@ namespace Lorsara.CalreTec
 
 		protected override void OnDraw ()
 		{
-			var s = this;
 
-			if (s.Enabled && Context.Pass as DepthPass == null) {
+			if (Enabled && Context.Pass as DepthPass == null) {
 				if (Context.Camera == null) {
 					return;
 				}
@@ -296,20 +295,20 @@ namespace Lorsara.CalreTec
 				Context.PopRenderTarget ();
 
 				_gBuffer.DiffuseShininess.Begin ();
-				s.DrawScene ();
+				DrawScene ();
 				_gBuffer.DiffuseShininess.End ();
 
 				_gBuffer.NormalDepth.Begin ();
-				s.DrawScene ();
+				DrawScene ();
 				_gBuffer.NormalDepth.End ();
 
 				Context.PushRenderTarget (fb, true);
-				Context.Clear (new Float4 (s.AOColor, 1f), 1f);
+				Context.Clear (new Float4 (AOColor, 1f), 1f);
 
-				if (s.AOEnabled)
+				if (AOEnabled)
 					_ao.Draw (_gBuffer);
 
-				if (s.BBEnabled) {
+				if (BBEnabled) {
 					Context.PushRenderTarget (fb2, true);
 					_aoBlur.Direction = new Float2 (1f, 0f);
 					_aoBlur.Draw (_gBuffer, fb.ColorBuffer);
@@ -318,9 +317,9 @@ namespace Lorsara.CalreTec
 					_aoBlur.Draw (_gBuffer, fb2.ColorBuffer);
 				}
 
-				s.MultiplyDiffuse ();
-				s.RenderLights ();
-				s.RenderEmissive (_gBuffer.DiffuseShininess.Framebuffer);
+				MultiplyDiffuse ();
+				RenderLights ();
+				RenderEmissive (_gBuffer.DiffuseShininess.Framebuffer);
 
 				Context.PopRenderTarget ();
 
@@ -328,31 +327,31 @@ namespace Lorsara.CalreTec
 
 				var fb4 = FramebufferPool.Lock (w, h, Format.RGBA8888, false);
 				var fb7 = FramebufferPool.Lock (w, h, Format.RGBA8888, false);
-				if (s.DOFEnabled) {
+				if (DOFEnabled) {
 					Context.PushRenderTarget (fb4, true);
 				}
 
 				Context.Clear (new Float4 (0f, 0f, 0f, 1f), 1f);
 
 				_blitter.FocusDepth =
-                      s.Focus != null && s.Focus.Transform != null
-				    ? Vector.Length (Context.Camera.Transform.AbsolutePosition - s.Focus.Transform.AbsolutePosition) + s.DOFFocusOffset
-				    : s.DOFFocusOffset;
+                      Focus != null && Focus.Transform != null
+				    ? Vector.Length (Context.Camera.Transform.AbsolutePosition - Focus.Transform.AbsolutePosition) + DOFFocusOffset
+				    : DOFFocusOffset;
 
-				_blitter.Draw (fb.ColorBuffer, s.DOFEnabled);
+				_blitter.Draw (fb.ColorBuffer, DOFEnabled);
 
-				if (s.DOFEnabled) {
+				if (DOFEnabled) {
 					Context.PopRenderTarget ();
 				}
 
-				if (s.DOFEnabled) {
+				if (DOFEnabled) {
 					var fb5 = fb4;
 					var fb6 = fb7;
 
-					for (int i = 0; i < s.DOFPasses; ++i) {
+					for (int i = 0; i < DOFPasses; ++i) {
 						Context.PushRenderTarget (fb6, true);
 						Context.Clear (Application.Current.ClearColor, 1f);
-						s.DirectionalBlur (fb5.ColorBuffer, new Float2 (1f, 0f));
+						DirectionalBlur (fb5.ColorBuffer, new Float2 (1f, 0f));
 						Context.PopRenderTarget ();
 
 						var fbSwap2 = fb5;
@@ -361,7 +360,7 @@ namespace Lorsara.CalreTec
 
 						Context.PushRenderTarget (fb6, true);
 						Context.Clear (Application.Current.ClearColor, 1f);
-						s.DirectionalBlur (fb5.ColorBuffer, new Float2 (0f, 1f));
+						DirectionalBlur (fb5.ColorBuffer, new Float2 (0f, 1f));
 						Context.PopRenderTarget ();
 
 						var fbSwap = fb5;
@@ -369,7 +368,7 @@ namespace Lorsara.CalreTec
 						fb6 = fbSwap;
 					}
 
-					s.Blit (fb5.ColorBuffer, false);
+					Blit (fb5.ColorBuffer, false);
 
 				}
 
@@ -387,15 +386,14 @@ namespace Lorsara.CalreTec
 
 		void RenderEmissive (Framebuffer fb)
 		{
-			var s = this;
 
-			if (!s.GEnabled)
+			if (!GEnabled)
 				return;
 
 			Context.PushRenderTarget (fb, true);
-			s.ClearColor ();
+			ClearColor ();
 			Context.PushPass (_emissivePass);
-			s.DrawScene ();
+			DrawScene ();
 			Context.PopPass ();
 
 			var fb2 = FramebufferPool.Lock (Context.RenderTarget.Size / 2, Format.RGBA8888, true);
@@ -404,24 +402,24 @@ namespace Lorsara.CalreTec
 				
 			Context.PushRenderTarget (fb2, true);
 			Context.Clear (new Float4 (0f), 1f);
-			s.BlitBlur (fb.ColorBuffer);
+			BlitBlur (fb.ColorBuffer);
 
 			Context.PushRenderTarget (fb3, true);
 			Context.Clear (new Float4 (0f), 1f);
-			s.BlitBlur (fb2.ColorBuffer);
+			BlitBlur (fb2.ColorBuffer);
 
 			Context.PushRenderTarget (fb4, true);
 			Context.Clear (new Float4 (0f), 1f);
-			s.BlitBlur (fb3.ColorBuffer);
+			BlitBlur (fb3.ColorBuffer);
 
 			Context.PopRenderTarget ();
 			Context.PopRenderTarget ();
 			Context.PopRenderTarget ();
 			Context.PopRenderTarget ();
-			s.BlitBlend (fb.ColorBuffer, 0.1f);
-			s.BlitBlend (fb2.ColorBuffer, 0.3f);
-			s.BlitBlend (fb3.ColorBuffer, 0.4f);
-			s.BlitBlend (fb4.ColorBuffer, 0.5f);
+			BlitBlend (fb.ColorBuffer, 0.1f);
+			BlitBlend (fb2.ColorBuffer, 0.3f);
+			BlitBlend (fb3.ColorBuffer, 0.4f);
+			BlitBlend (fb4.ColorBuffer, 0.5f);
 
 			FramebufferPool.Release (fb3);
 			FramebufferPool.Release (fb2);
@@ -430,9 +428,8 @@ namespace Lorsara.CalreTec
 
 		void RenderLights ()
 		{
-			var s = this;
 
-			if (!s.LEnabled)
+			if (!LEnabled)
 				return;
 
 			if (Context.Camera == null)
@@ -457,9 +454,8 @@ namespace Lorsara.CalreTec
 
 		void VisitLight (Light light)
 		{
-			var s = this;
 
-			if (s.LShadows) {
+			if (LShadows) {
 				_lightRenderer.DrawShadows = false;
 				light.Accept (_lightRenderer);
 				light.Accept (_shadowRenderer);

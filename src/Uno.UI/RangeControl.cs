@@ -12,12 +12,12 @@ namespace Uno.UI
 	public abstract class RangeControl: Control
 	{
 		float _minimum;
-		float _maxmimum = 100;
+		float _maximum = 100;
 		float _value = 50;
 		[Group("Events")] EventHandler _valueChanged;
 		[Group("Events")] public event EventHandler ValueChanged { [Group("Events")] add { _valueChanged += value; } [Group("Events")] remove { _valueChanged -= value; } }
 		[Group("Common")] public float Minimum { [Group("Common")] get { return _minimum; } }
-		[Group("Common")] public float Maximum { [Group("Common")] get { return _maxmimum; } }
+		[Group("Common")] public float Maximum { [Group("Common")] get { return _maximum; } }
 
 		[Group("Common")]
 		public float Value { [Group("Common")] get { return _value; }

@@ -228,7 +228,7 @@ namespace Uno.UI
 			{
 				if (PinAndValidateVisualCache(toTexture, ref origin))
 				{
-					Composit(origin);
+					Composite(origin);
 					UnpinVisualCache();
 				}
 			}
@@ -363,7 +363,7 @@ namespace Uno.UI
 			}
 		}
 
-		void Composit(Float2 origin)
+		void Composite(Float2 origin)
 		{
 			bool renderedSomething = false;
 
@@ -1048,24 +1048,24 @@ namespace Uno.UI
 			// Padding lets Element calculate desired size
 			Float4 P = Padding;
 			Float2 spacing = new Float2(P.X, P.Y) + new Float2(P.Z, P.W);
-			var _desiredSize = MeasureOverride(availableSize - spacing, flags) + spacing;
+			var desiredSize = MeasureOverride(availableSize - spacing, flags) + spacing;
 
 			// Explicit size overrules
-			if (HasWidth) _desiredSize.X = Width;
-			if (HasHeight) _desiredSize.Y = Height;
+			if (HasWidth) desiredSize.X = Width;
+			if (HasHeight) desiredSize.Y = Height;
 
 			// Constraints on bounds
-			if (HasMinWidth) _desiredSize.X = Math.Max(MinWidth, _desiredSize.X);
-			if (HasMinHeight) _desiredSize.Y = Math.Max(MinHeight, _desiredSize.Y);
-			if (HasMaxWidth) _desiredSize.X = Math.Min(MaxWidth, _desiredSize.X);
-			if (HasMaxHeight) _desiredSize.Y = Math.Min(MaxHeight, _desiredSize.Y);
+			if (HasMinWidth) desiredSize.X = Math.Max(MinWidth, desiredSize.X);
+			if (HasMinHeight) desiredSize.Y = Math.Max(MinHeight, desiredSize.Y);
+			if (HasMaxWidth) desiredSize.X = Math.Min(MaxWidth, desiredSize.X);
+			if (HasMaxHeight) desiredSize.Y = Math.Min(MaxHeight, desiredSize.Y);
 
 			// Snap to pixels
 			if (SnapToPixels)
-				_desiredSize = Snap(_desiredSize);
+				desiredSize = Snap(desiredSize);
 
 			// Store
-			this.DesiredSize = _desiredSize;
+			this.DesiredSize = desiredSize;
 
 		}
 
@@ -1221,7 +1221,7 @@ namespace Uno.UI
 
 			if (_layoutDirty)
 			{
-				Float2 avaiableSpace = Context.RenderTarget.Size;
+				Float2 availableSpace = Context.RenderTarget.Size;
 				Float2 pos = new Float2(0);
 
 				// Offscreen keyboard or status bar
@@ -1229,15 +1229,15 @@ namespace Uno.UI
 				{
 					pos = new Float2(0.0f,
 						Environment.StatusbarSize.Y);
-					avaiableSpace -= pos;
+					availableSpace -= pos;
 					if (AutoKeyboardCompensation)
-						avaiableSpace -= new Float2(0.0f, 
+						availableSpace -= new Float2(0.0f, 
 							Environment.OnscreenKeyboardSize.Y);
 				}
 
-				Measure(avaiableSpace,
+				Measure(availableSpace,
 					MeasureFlags.Fill);
-				Arrange(pos, avaiableSpace);
+				Arrange(pos, availableSpace);
 			}
 		}
 

@@ -34,7 +34,7 @@ namespace Uno.UI {
 			InvalidateVisual();
 		}
 
-		public virtual void ResetIsChecked()
+		public virtual void ResetValue()
 		{
 			_value = false;
 			_hasValue=false;

@@ -132,7 +132,7 @@ namespace Uno.UI.Transitions
 		readonly Action _completedCallback;
 		EnterLeaveDirection _direction;
 		bool _firstDraw = true;
-		Transform2D _t;
+		Transform2D _transform;
 		double _startTime;
 		Float2 _startTranslation;
 		Float2 _targetTranslation;
@@ -154,7 +154,7 @@ namespace Uno.UI.Transitions
 		{
 			if (_firstDraw)
 			{
-				_elm.Transforms.Add(_t = new Transform2D());
+				_elm.Transforms.Add(_transform = new Transform2D());
 				_startTranslation = new Float2(0, 0);
 				_targetTranslation = _transition.Translation;
 				if (_transition.SizeRelativeTranslation)
@@ -182,9 +182,9 @@ namespace Uno.UI.Transitions
 			var t = (float)(Time.FrameTimeDouble - _startTime);
 			t /= _transition.Duration;
 			t = Math.Clamp(t, 0, 1);
-			_t.Translation = _startTranslation + (_targetTranslation - _startTranslation) * EasingFunctions.FromEasing(_transition.TranslationEasing)(t);
-			_t.Rotation = _startRotation + (_targetRotation - _startRotation) * EasingFunctions.FromEasing(_transition.RotationEasing)(t);
-			_t.Scale = _startScale + (_targetScale - _startScale) * EasingFunctions.FromEasing(_transition.ScaleEasing)(t);
+			_transform.Translation = _startTranslation + (_targetTranslation - _startTranslation) * EasingFunctions.FromEasing(_transition.TranslationEasing)(t);
+			_transform.Rotation = _startRotation + (_targetRotation - _startRotation) * EasingFunctions.FromEasing(_transition.RotationEasing)(t);
+			_transform.Scale = _startScale + (_targetScale - _startScale) * EasingFunctions.FromEasing(_transition.ScaleEasing)(t);
 			_elm.Opacity = _startOpacity + (_targetOpacity - _startOpacity) * EasingFunctions.FromEasing(_transition.OpacityEasing)(t);
 			if (t == 1)
 				Done();
@@ -192,8 +192,8 @@ namespace Uno.UI.Transitions
 
 		void Done()
 		{
-			if (_t != null)
-				_elm.Transforms.Remove(_t);
+			if (_transform != null)
+				_elm.Transforms.Remove(_transform);
 			if (_completedCallback != null)
 				_completedCallback();
 		}
@@ -203,9 +203,9 @@ namespace Uno.UI.Transitions
 			if (!_firstDraw)
 			{
 				//jump to target
-				_t.Translation = _targetTranslation;
-				_t.Rotation = _targetRotation;
-				_t.Scale = _targetScale;
+				_transform.Translation = _targetTranslation;
+				_transform.Rotation = _targetRotation;
+				_transform.Scale = _targetScale;
 				_elm.Opacity = _targetOpacity;
 			}
 			Done();
