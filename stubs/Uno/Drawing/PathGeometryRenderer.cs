@@ -99,13 +99,13 @@ namespace Uno.Drawing
 					continue;
 				if (_fillDraw == null)
 					_fillDraw = new GLDrawCall((GLProgram)BundleRegistry.Get(14));
-				var color = solid.Color.W * solid.Opacity;
+				var alpha = solid.Color.W * solid.Opacity;
 				SetBlend(_fillDraw, brush.BlendMode);
 				_fillDraw.Use();
 				_fillDraw.Attrib(0, VertexAttributeType.Float2, new VertexBuffer(triangles.ToBuffer(), BufferUsage.None), 8, 0);
 				_fillDraw.Uniform(1, origin);
 				_fillDraw.Uniform(2, Context.VirtualResolution);
-				_fillDraw.Uniform(3, new Float4(solid.Color.XYZ * color, color));
+				_fillDraw.Uniform(3, new Float4(solid.Color.XYZ * alpha, alpha));
 				_fillDraw.DrawArrays(triangles.Length);
 			}
 
