@@ -104,10 +104,10 @@ namespace Lorsara.CalreTec
                 new Uno.Float2(Uno.Scenes.Context.Viewport.Size.X, Uno.Scenes.Context.Viewport.Size.Y));
             _draw.Uniform(
                 2,
-                buffer.NormalDepth.Near);
+                buffer.NormalDepth.NearCorners);
             _draw.Uniform(
                 3,
-                buffer.NormalDepth.Far);
+                buffer.NormalDepth.FarCorners);
             _draw.Uniform(
                 4,
                 this.Radius);

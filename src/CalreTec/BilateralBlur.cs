@@ -68,10 +68,10 @@ namespace Lorsara.CalreTec
                 this.Direction * (new Uno.Float2(1f) / new Uno.Float2(viewport.X, viewport.Y)) * 3f);
             _draw.Uniform(
                 7,
-                buffer.NormalDepth.Near);
+                buffer.NormalDepth.NearCorners);
             _draw.Uniform(
                 8,
-                buffer.NormalDepth.Far);
+                buffer.NormalDepth.FarCorners);
             _draw.Uniform(
                 9,
                 this.DepthEffect);

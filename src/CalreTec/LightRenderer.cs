@@ -54,8 +54,8 @@ namespace Lorsara.CalreTec
 			_drawPointLight.Uniform(3, frustum.ViewProjection);
 			_drawPointLight.Uniform(4, light.Color);
 			_drawPointLight.Uniform(5, light.Multiplier);
-			_drawPointLight.Uniform(6, _gBuffer.NormalDepth.Near);
-			_drawPointLight.Uniform(7, _gBuffer.NormalDepth.Far);
+			_drawPointLight.Uniform(6, _gBuffer.NormalDepth.NearCorners);
+			_drawPointLight.Uniform(7, _gBuffer.NormalDepth.FarCorners);
 			_drawPointLight.Uniform(8, light.Color * light.Multiplier);
 			_drawPointLight.Uniform(9, viewPosition.XYZ / viewPosition.W);
 			_drawPointLight.Sampler(10, _gBuffer.DiffuseShininess.Texture);

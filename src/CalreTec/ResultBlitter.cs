@@ -60,8 +60,8 @@ namespace Lorsara.CalreTec
 			draw.LineWidth = 1f;
 			draw.Use();
 			draw.Attrib(0, VertexAttributeType.Float2, _quadVertices, 8, 0);
-			draw.Uniform(1, _gBuffer.NormalDepth.Near);
-			draw.Uniform(2, _gBuffer.NormalDepth.Far);
+			draw.Uniform(1, _gBuffer.NormalDepth.NearCorners);
+			draw.Uniform(2, _gBuffer.NormalDepth.FarCorners);
 			draw.Uniform(3, FocusDepth);
 			draw.Uniform(4, FocusRange);
 			if (ColorRampEnabled)

@@ -9,8 +9,8 @@ namespace Lorsara.CalreTec.GBuffers
 		FrustumCorners _frustumCorners;
 		Framebuffer _framebuffer;
 
-		public Uno.Float4x4 Near { get { return _frustumCorners.NearCorners; } } 
-		public Uno.Float4x4 Far { get { return _frustumCorners.FarCorners; } } 
+		public Uno.Float4x4 NearCorners { get { return _frustumCorners.NearCorners; } } 
+		public Uno.Float4x4 FarCorners { get { return _frustumCorners.FarCorners; } } 
 		public Texture2D Texture { get { return _framebuffer.ColorBuffer; } }
 
 		public void Begin()
